@@ -1,0 +1,97 @@
+using System;
+using System.Collections.Generic;
+using org.dorrolio.RetroToolkit.Basic.Data;
+using org.dorrolio.RetroToolkit.Data;
+
+namespace org.dorrolio.RetroToolkit.Basic
+{
+	public class DocumentAnalyzerBasic : IDocumentLexicalAnalyzer 
+	{
+		#region Pre-defined delimiters
+		protected static char[] delims = new char[]{
+			'!', '?', '[', ']', '{', '}', '+', '-', 
+			'`', '"', ' ', '<', '>', ',', ':', 
+			';', '#', '=', '/', '\t', '\n', '\r', '*', '.',
+			'(', ')', '\\', '\'','_'};
+		#endregion
+
+        DocFileBase _fileBase = DocFileBase.Model;
+        public DocumentAnalyzerBasic()
+        { }
+        public DocumentAnalyzerBasic(DocFileBase fileBase)
+        {
+            _fileBase = fileBase;
+        }
+        public DocFileBase FileBase
+        {
+            get { return _fileBase; }
+            set { _fileBase = value; }
+        }
+
+		public void analyzeDocumentCollection(IDocumentCollection docs, ITermCollection vocabulary, IVocabularyStemmer stemmer)
+		{
+			foreach(Document doc in docs)
+			{
+				foreach(string token in tokenizeText(doc.Description))
+				{
+					string s = stemmer.stemTerm(token);
+                    // In Model file base, text documents only count tokens already in the
+                    // vocabulary; code documents, and any other file base, may add new terms.
+                    if (vocabulary.ContainsKey(s) || doc.Type != DocumentType.Text || _fileBase != DocFileBase.Model)
+					{
+                        if (!vocabulary.ContainsKey(s))
+                        {
+                            vocabulary.Add(s, new Term(s));
+                            // A new term is tagged by the type of the document that introduced it,
+                            // and becomes Both once seen in the other type.
+                            vocabulary[s].FileBase = doc.Type == DocumentType.Code ? DocFileBase.Model : DocFileBase.Text;
+                        }
+						ITerm term = vocabulary[s];
+                        if (term.FileBase == DocFileBase.Model && doc.Type == DocumentType.Text ||
+                            term.FileBase == DocFileBase.Text && doc.Type == DocumentType.Code)
+                            term.FileBase = DocFileBase.Both;
+
+						term.Frequency += 1;
+
+						IDocumentTerm dt = doc.Keywords.FindByTerm(s);
+						if (dt == null)
+						{
+							dt = new DocumentTerm(term);
+							doc.Keywords.Add(dt);
+
+							// DocNumber counts documents containing the term, incremented only on
+							// the first occurrence per document.
+							term.DocNumber += 1;
+						}
+						dt.Frequency += 1;
+
+					}
+				}
+			}
+		}
+		
+		#region IPlugin Members
+		
+		public int getPluginID()
+		{
+			return 0; //Basic Statistical Analysis
+		}
+
+		public string getPluginName()
+		{
+			return "Basic Statistical Analysis";
+		}
+		#endregion
+
+
+		public static System.Collections.Generic.ICollection<string> tokenizeText(string text)
+		{
+            // Lower-casing plus splitting on punctuation, whitespace and underscore; empty pieces
+            // are dropped, so a blank description yields no tokens.
+            return text.ToLower().Split(delims, StringSplitOptions.RemoveEmptyEntries);
+		}
+
+
+        
+	}
+}

@@ -1,0 +1,61 @@
+using System;
+using System.Collections.Generic;
+using org.dorrolio.RetroToolkit.Basic.Data;
+using org.dorrolio.RetroToolkit.Data;
+
+namespace org.dorrolio.RetroToolkit.Basic.VocabularyFilters {
+    /// <summary>
+    /// Removes every term whose total frequency is at most Cutoff. With the default of 1, this
+    /// drops terms that occur only once.
+    /// </summary>
+    public class VocabularyFilterRemoveUltraRareTermsFreq2 : IVocabularyFilter, IPlugin {
+        private int _cutoff=1;
+        private bool _trimLowLevelOnly=false;
+
+        public VocabularyFilterRemoveUltraRareTermsFreq2() {
+        }
+
+        public VocabularyFilterRemoveUltraRareTermsFreq2(int cutoff) {
+            _cutoff = cutoff;
+        }
+
+        public VocabularyFilterRemoveUltraRareTermsFreq2(int cutoff, bool trimLowLevelOnly) 
+            : this(cutoff) {
+            _trimLowLevelOnly = trimLowLevelOnly;
+        }
+
+        public int Cutoff { get => _cutoff; set => _cutoff = value; }
+
+        public void applyVocabularyFilter(RetroDocument doc) {
+            // The list holds ITerm values but the loop declares Term, so each element is cast. Any
+            // vocabulary value that is not a Term throws InvalidCastException.
+            List<ITerm> terms = new List<ITerm>(doc.Vocabulary.Values);
+            // The loop runs over the copied list, not the live vocabulary, so vocabulary entries
+            // can be removed inside it.
+            foreach (Term t in terms) {
+                if (t.Frequency <= Cutoff) {
+                    foreach (Document doc2 in doc.HighLevelRequirements) {
+                        doc2.Keywords.RemoveTerm(t);
+                    }
+                    foreach (Document doc2 in doc.LowLevelRequirements) {
+                        doc2.Keywords.RemoveTerm(t);
+                    }
+                    doc.Vocabulary.Remove(t.Text);
+                }
+            }
+            terms.Clear();
+        }
+
+        private int compareTerms(Term a, Term b) {
+            return a.Frequency.CompareTo(b.Frequency);
+        }
+
+        public int getPluginID() {
+            return 1;
+        }
+
+        public String getPluginName() {
+            return "Remove Rare Terms (cutoff = " + Cutoff + ")";
+        }
+    }
+}
