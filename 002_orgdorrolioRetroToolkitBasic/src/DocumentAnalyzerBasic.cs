@@ -15,7 +15,7 @@ namespace org.dorrolio.RetroToolkit.Basic
 			'(', ')', '\\', '\'','_'};
 		#endregion
 
-        DocFileBase _fileBase = DocFileBase.Model;
+        DocFileBase _fileBase = DocFileBase.Low_Level_Document_Only;
         public DocumentAnalyzerBasic()
         { }
         public DocumentAnalyzerBasic(DocFileBase fileBase)
@@ -37,19 +37,19 @@ namespace org.dorrolio.RetroToolkit.Basic
 					string s = stemmer.stemTerm(token);
                     // In Model file base, text documents only count tokens already in the
                     // vocabulary; code documents, and any other file base, may add new terms.
-                    if (vocabulary.ContainsKey(s) || doc.Type != DocumentType.Text || _fileBase != DocFileBase.Model)
+                    if (vocabulary.ContainsKey(s) || doc.Type != DocumentType.High || _fileBase != DocFileBase.Low_Level_Document_Only)
 					{
                         if (!vocabulary.ContainsKey(s))
                         {
                             vocabulary.Add(s, new Term(s));
                             // A new term is tagged by the type of the document that introduced it,
                             // and becomes Both once seen in the other type.
-                            vocabulary[s].FileBase = doc.Type == DocumentType.Code ? DocFileBase.Model : DocFileBase.Text;
+                            vocabulary[s].FileBase = doc.Type == DocumentType.Low ? DocFileBase.Low_Level_Document_Only : DocFileBase.High_Level_Document_Only;
                         }
 						ITerm term = vocabulary[s];
-                        if (term.FileBase == DocFileBase.Model && doc.Type == DocumentType.Text ||
-                            term.FileBase == DocFileBase.Text && doc.Type == DocumentType.Code)
-                            term.FileBase = DocFileBase.Both;
+                        if (term.FileBase == DocFileBase.Low_Level_Document_Only && doc.Type == DocumentType.High ||
+                            term.FileBase == DocFileBase.High_Level_Document_Only && doc.Type == DocumentType.Low)
+                            term.FileBase = DocFileBase.Both_Documents;
 
 						term.Frequency += 1;
 

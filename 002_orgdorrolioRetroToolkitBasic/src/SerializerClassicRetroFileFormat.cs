@@ -248,7 +248,7 @@ namespace org.dorrolio.RetroToolkit.Basic
 					}
 
 					Document reqRec = new Document();
-					reqRec.Type = DocumentType.DocumentTypeHigh;
+					reqRec.Type = DocumentType.High;
 					reqRec.ID = id;
 					reqRec.Description = description;
 					reqRec.Status = "Not Satisfied";
@@ -264,7 +264,7 @@ namespace org.dorrolio.RetroToolkit.Basic
 				for (int i = 0; i < highFileArray.Length; i++)
 				{
 					Document reqRec = new Document();
-					reqRec.Type = DocumentType.DocumentTypeHigh;
+					reqRec.Type = DocumentType.High;
 					// In a text folder the file name, with its extension, is the ID, and the whole
 					// file is the description.
 					reqRec.ID = Path.GetFileName(highFileArray[i]);
@@ -325,7 +325,7 @@ namespace org.dorrolio.RetroToolkit.Basic
 					}
 
 					Document reqRec = new Document();
-					reqRec.Type = DocumentType.DocumentTypeLow;
+					reqRec.Type = DocumentType.Low;
 					reqRec.ID = id;
 					reqRec.Description = description;
 					reqRec.Status = "Not Satisfied";
@@ -426,7 +426,7 @@ namespace org.dorrolio.RetroToolkit.Basic
 								sb.Append(Environment.NewLine);
 
 								Document reqRec = new Document();
-								reqRec.Type = DocumentType.DocumentTypeLow;
+								reqRec.Type = DocumentType.Low;
 								reqRec.ID = className + "." + functName;
 								reqRec.Description = StripXML(sb.ToString());
 								reqRec.DocType = "Java";
@@ -447,7 +447,7 @@ namespace org.dorrolio.RetroToolkit.Basic
 						// Files that are not Java are loaded as plain text, just as in the high
 						// folder.
 						Document reqRec = new Document();
-						reqRec.Type = DocumentType.DocumentTypeLow;
+						reqRec.Type = DocumentType.Low;
 						reqRec.ID = Path.GetFileName(lowFileArray[i]);
 						reqRec.Description = File.ReadAllText(lowFileArray[i]);
 						reqRec.DocType = "Text";

@@ -11,7 +11,7 @@ namespace org.dorrolio.RetroToolkit
         // allocate the logger instance for documents.
 
         public static Logger ActionLogger = new Logger();
-        public enum DocMode { Trace, Assess }
+        public enum DocMode { Trace, multilevel, Assess, COTS, original }
 
         private IDataFactory _dataFactory;
 

@@ -5,7 +5,7 @@ using System.Windows.Forms;
 using org.dorrolio.RetroToolkit;
 using org.dorrolio.RetroToolkit.Basic.Data;
 using org.dorrolio.RetroToolkit.Data;
-using org.dorrolio.RetroToolkit.RetroDocument;
+using static org.dorrolio.RetroToolkit.RetroDocument;
 
 namespace org.dorrolio.Retro.UI
 {

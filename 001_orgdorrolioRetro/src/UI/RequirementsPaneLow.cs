@@ -8,7 +8,7 @@ using System.Windows.Forms;
 using org.dorrolio.RetroToolkit;
 using org.dorrolio.RetroToolkit.Basic.Data;
 using org.dorrolio.RetroToolkit.Data;
-using org.dorrolio.RetroToolkit.RetroDocument;
+using static org.dorrolio.RetroToolkit.RetroDocument;
 
 namespace org.dorrolio.Retro.UI
 {
@@ -441,11 +441,11 @@ namespace org.dorrolio.Retro.UI
                 this.tabFilters.SelectedTab = this.tabRecommendation;
 
                 // The external status column is shown only in COTS mode. When it is hidden, its
-                // width is also set to 0.
+                // width is also set to its minimum.
                 this.Requirements.Columns["ExternalStatus"].Visible = Project.Mode == RetroDocument.DocMode.COTS;
 
                 if (!this.Requirements.Columns["ExternalStatus"].Visible)
-                    this.Requirements.Columns["ExternalStatus"].Width = 0;
+                    this.Requirements.Columns["ExternalStatus"].Width = this.Requirements.Columns["ExternalStatus"].MinimumWidth;
             }
 
             base.OnVisibleChanged(e); 

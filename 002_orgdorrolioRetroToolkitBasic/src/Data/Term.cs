@@ -39,7 +39,7 @@ namespace org.dorrolio.RetroToolkit.Basic.Data
         /// <summary>
         /// New terms default to the Model file base until the analyzer retags them.
         /// </summary>
-        private DocFileBase _fileBase = DocFileBase.Model;
+        private DocFileBase _fileBase = DocFileBase.Low_Level_Document_Only;
 
         public DocFileBase FileBase
         {
