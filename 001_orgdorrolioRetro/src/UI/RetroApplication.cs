@@ -136,6 +136,16 @@ namespace org.dorrolio.Retro.UI
 			form.Show();
 		}
 
+		public void NewProject(string highFolder, string lowFolder, string stopWordFile)
+		{
+			SerializerClassicRetroFileFormat serializer = new SerializerClassicRetroFileFormat(highFolder, lowFolder, stopWordFile);
+			RetroDocument project = CreateProject(serializer);
+			Cursor.Current = Cursors.WaitCursor;
+			serializer.loadDocument(project);
+			ShowProject(project);
+			Cursor.Current = Cursors.Default;
+		}
+
 		public void OpenProject(string fileName)
 		{
 			SerializerClassicRetroFileFormat serializer = new SerializerClassicRetroFileFormat();
@@ -161,14 +171,7 @@ namespace org.dorrolio.Retro.UI
 			// The stop-word file is optional: Cancel goes on without one.
 			OpenFileDialog dlgFile = new OpenFileDialog();
 			dlgFile.Title = "Stop words (optional)";
-			string stopWordFile = dlgFile.ShowDialog(this) == DialogResult.OK ? dlgFile.FileName : null;
-
-			SerializerClassicRetroFileFormat serializer = new SerializerClassicRetroFileFormat(highFolder, lowFolder, stopWordFile);
-			RetroDocument project = CreateProject(serializer);
-			Cursor.Current = Cursors.WaitCursor;
-			serializer.loadDocument(project);
-			ShowProject(project);
-			Cursor.Current = Cursors.Default;
+			NewProject(highFolder, lowFolder, dlgFile.ShowDialog(this) == DialogResult.OK ? dlgFile.FileName : null);
 		}
 
 		void openProjectAction(object sender, EventArgs e)

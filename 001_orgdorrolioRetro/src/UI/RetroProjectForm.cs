@@ -56,6 +56,9 @@ namespace org.dorrolio.Retro.UI
 
 		void Requirements_SelectionChanged(object sender, EventArgs e)
 		{
+			// Mono's grid raises this while the window is disposed, when the low pane is gone.
+			if (this.Disposing)
+				return;
 			DataGridView dgv = sender as DataGridView;
 			// The filter is cleared first, so with no visible selected row the low pane shows
 			// everything.

@@ -1,0 +1,168 @@
+using System.IO;
+using System.Linq;
+using org.dorrolio.RetroToolkit;
+using org.dorrolio.RetroToolkit.Basic;
+using org.dorrolio.RetroToolkit.Basic.Data;
+using org.dorrolio.RetroToolkit.Basic.ResultFilters;
+using org.dorrolio.RetroToolkit.Data;
+using org.dorrolio.RetroToolkit.VectorSpace;
+using Xunit;
+
+namespace org.dorrolio.Retro.Tests
+{
+    /// <summary>
+    /// The document, its serializer, the analyzer and stemmer, and the plug-in lists.
+    /// </summary>
+    public class ToolkitTests
+    {
+        [Fact]
+        public void TraceItemsRanksTheChosenSetOrAllAndInitializesOnce()
+        {
+            RetroDocument doc = Fixtures.Project(Fixtures.High(), Fixtures.Low());
+            IDocument req1 = doc.HighLevelRequirements.FindByID("REQ1");
+            IDocument req2 = doc.HighLevelRequirements.FindByID("REQ2");
+
+            doc.TraceItems(new DocumentCollection { req2 });
+            Assert.Empty(req1.CandidateLinks);
+            Assert.Equal("BillingReport", req2.CandidateLinks.FindByStatus(null, true)[0].ID);
+
+            // Initialize ran with the first trace, so a later one needs no weight method.
+            int terms = doc.Vocabulary.Count;
+            doc.WeightMethod = null;
+            doc.TraceItems(null);
+            Assert.Equal("PasswordHasher", req1.CandidateLinks.FindByStatus(null, true)[0].ID);
+            Assert.Equal(terms, doc.Vocabulary.Count);
+        }
+
+        [Fact]
+        public void CloneSharesTheCollectionsButNotTheFilterLists()
+        {
+            RetroDocument doc = Fixtures.Project(Fixtures.High(), Fixtures.Low());
+            doc.Mode = RetroDocument.DocMode.multilevel;
+
+            RetroDocument clone = (RetroDocument)doc.Clone();
+            clone.VocabularyFilters.Clear();
+
+            Assert.Single(doc.VocabularyFilters);
+            Assert.Same(doc.HighLevelRequirements, clone.HighLevelRequirements);
+            Assert.Same(doc.Vocabulary, clone.Vocabulary);
+            Assert.Equal(RetroDocument.DocMode.Trace, clone.Mode);
+        }
+
+        [Fact]
+        public void SaveThenLoadFromFileBringsBackStatusesLinksWeightsAndMode()
+        {
+            string folder = Path.Combine(Fixtures.Folder(), "beta");
+            Directory.CreateDirectory(folder);
+            RetroDocument doc = Fixtures.Project(Fixtures.High(), Fixtures.Low());
+            doc.TraceItems(null);
+            IDocument req2 = doc.HighLevelRequirements.FindByID("REQ2");
+            req2.Status = "Partially Satisfied";
+            ICandidateLink billing = req2.CandidateLinks.FindByLowLevelID("BillingReport");
+            billing.LinkStatus = "AutoLink";
+            doc.Mode = RetroDocument.DocMode.multilevel;
+            SerializerClassicRetroFileFormat saver = (SerializerClassicRetroFileFormat)doc.Serializer;
+            saver.ProjectFileName = Path.Combine(folder, "project.txt");
+            saver.saveDocument(doc);
+
+            RetroDocument loaded = Fixtures.Project(Fixtures.High(), Fixtures.Low());
+            new SerializerClassicRetroFileFormat().LoadFromFile(saver.ProjectFileName, loaded);
+
+            IDocument loadedReq2 = loaded.HighLevelRequirements.FindByID("REQ2");
+            ICandidateLink loadedBilling = loadedReq2.CandidateLinks.FindByLowLevelID("BillingReport");
+            Assert.Equal("beta", loaded.Name);
+            Assert.Equal("Partially Satisfied", loadedReq2.Status);
+            // An automatic link is written, and so comes back, as a Link.
+            Assert.Equal("Link", loadedBilling.LinkStatus);
+            Assert.Equal(billing.Weight, loadedBilling.Weight, 10);
+            Assert.Equal(RetroDocument.DocMode.multilevel, loaded.Mode);
+
+            // reloadDocument puts the saved status back over the one in memory.
+            req2.Status = "Postponed";
+            saver.reloadDocument(doc, new System.Collections.ArrayList());
+            Assert.Equal("Partially Satisfied", req2.Status);
+        }
+
+        [Fact]
+        public void WriteRequirementsXMLToListsEachRequirementWithItsLinks()
+        {
+            RetroDocument doc = Fixtures.Project(Fixtures.High(), Fixtures.Low());
+            doc.TraceItems(null);
+            ICandidateLink link = doc.HighLevelRequirements.FindByID("REQ1").CandidateLinks.FindByLowLevelID("PasswordHasher");
+            link.LinkStatus = "Not A Link";
+            link.Weight = 0.25;
+            StringWriter writer = new StringWriter();
+
+            doc.Serializer.WriteRequirementsXMLTo(doc.HighLevelRequirements, writer);
+
+            Assert.Contains("<high id=\"REQ1\" freeze=\"Not Satisfied\">", writer.ToString());
+            Assert.Contains("<low id=\"PasswordHasher\"><weight change=\"Not A Link\">0.25</weight></low>", writer.ToString());
+        }
+
+        [Fact]
+        public void CsvFolderLoadsOneRequirementPerRowWithQuotedLinesJoined()
+        {
+            string high = Fixtures.Folder("reqs.csv",
+                "id,description\nR1,\"Encrypt, then store\nthe \"\"secret\"\" key\"\nR2,Print the report\n");
+
+            RetroDocument doc = Fixtures.Project(high, Fixtures.Low());
+
+            Assert.Equal(2, doc.HighLevelRequirements.Count);
+            Assert.Equal("Encrypt, then store\nthe \"secret\" key", doc.HighLevelRequirements.FindByID("R1").Description);
+            Assert.Equal("Print the report", doc.HighLevelRequirements.FindByID("R2").Description);
+        }
+
+        [Fact]
+        public void StopWordsComeFromTheBundledFileAfterItsFirstTokenAndFromTheUsersFile()
+        {
+            string stopWords = Path.Combine(Fixtures.Folder("stop.txt", "Reports\n"), "stop.txt");
+
+            RetroDocument doc = Fixtures.Project(Fixtures.High(), Fixtures.Low(), stopWords);
+
+            Assert.Contains("the", doc.StopWords.Cast<string>());
+            Assert.DoesNotContain("b", doc.StopWords.Cast<string>());
+            Assert.Contains("report", doc.StopWords.Cast<string>());
+        }
+
+        [Fact]
+        public void AnalyzerAddsHighLevelTermsOnlyWhenBothDocumentsFeedTheVocabulary()
+        {
+            Document low = new Document { ID = "L", Type = DocumentType.Low, Description = "Hashing the passwords" };
+            Document high = new Document { ID = "H", Type = DocumentType.High, Description = "Audit passwords!" };
+            TermCollection vocabulary = new TermCollection();
+
+            new DocumentAnalyzerBasic().analyzeDocumentCollection(new DocumentCollection { low, high }, vocabulary, new VocabularyStemmerPorter());
+
+            Assert.Equal(new[] { "hash", "password", "the" }, vocabulary.Keys);
+            Assert.Equal(DocFileBase.Both_Documents, vocabulary["password"].FileBase);
+            Assert.Equal(2, vocabulary["password"].DocNumber);
+            Assert.Equal(DocFileBase.Low_Level_Document_Only, vocabulary["hash"].FileBase);
+
+            low.Keywords.Clear();
+            high.Keywords.Clear();
+            vocabulary = new TermCollection();
+            new DocumentAnalyzerBasic(DocFileBase.Both_Documents).analyzeDocumentCollection(new DocumentCollection { low, high }, vocabulary, new VocabularyStemmerPorter());
+            Assert.Equal(DocFileBase.High_Level_Document_Only, vocabulary["audit"].FileBase);
+        }
+
+        [Fact]
+        public void TokenizeTextSplitsOnPunctuationAndUnderscoreInLowerCase()
+        {
+            Assert.Equal(new[] { "max", "count", "a", "b" }, DocumentAnalyzerBasic.tokenizeText("Max_Count(a, b);"));
+            Assert.Empty(DocumentAnalyzerBasic.tokenizeText(" \r\n"));
+        }
+
+        [Fact]
+        public void PluginListFindsThePluginsBesideTheProgramByInterfaceAndID()
+        {
+            PluginList<ITermWeightCalculator> weights = PluginList<ITermWeightCalculator>.GetPlugins();
+
+            Assert.Equal(3, weights.Count);
+            Assert.IsType<WeightCalculator_Okapi>(weights.FindID(2));
+            Assert.Null(weights.FindID(9));
+            PluginList<IPlugin> filters = PluginList<IResultFilter>.GetPlugins(typeof(IResultFilter));
+            Assert.Equal(11, filters.Count);
+            Assert.IsType<ResultFilterTopNRankGlobal>(filters.Single(f => f.getPluginName().StartsWith("Top N Global")));
+        }
+    }
+}
