@@ -180,6 +180,9 @@ namespace org.dorrolio.Retro.UI
             _docTerms = new DataTable();
             DataColumn dc;
             dc = _docTerms.Columns.Add("Include", typeof(Boolean));
+            // Mono's grid does not raise DefaultValuesNeeded for a new row, so Include has its own
+            // default.
+            dc.DefaultValue = true;
             dc = _docTerms.Columns.Add("Keyword", typeof(String));
             dc = _docTerms.Columns.Add("Frequency", typeof(int));
             dc.ReadOnly = true;
@@ -202,8 +205,10 @@ namespace org.dorrolio.Retro.UI
 
         protected override bool OnOk()
         {
-            // An edit still in progress when OK is pressed is committed rather than lost.
+            // An edit still in progress when OK is pressed is committed rather than lost, a new
+            // row included.
             this.dgKeywords.CommitEdit(DataGridViewDataErrorContexts.Commit);
+            this.BindingContext[this.dgKeywords.DataSource].EndCurrentEdit();
             return base.OnOk();
         }
     }

@@ -14,11 +14,10 @@ namespace org.dorrolio.Retro.UI
 			{
 				if (this.Rtf != null)
 				{
-					// Text appended after a size change arrives at \fs17, so that marker is mapped
-					// to the new size first. Then the old size is swapped for the new one. \fs
-					// counts half-points, so 25 is 12.5 pt.
-					this.Rtf = this.Rtf.Replace(@"\fs17", @"\fs" + value.ToString());
-					this.Rtf = this.Rtf.Replace(@"\fs" + _fontSize.ToString(), @"\fs" + value.ToString());
+					// Every size marker, that of text just appended at the default size included
+					// (\fs17 on Windows, \fs16 on Mono, which also rounds sizes to whole points), is
+					// set to the new size. \fs counts half-points, so 25 is 12.5 pt.
+					this.Rtf = System.Text.RegularExpressions.Regex.Replace(this.Rtf, @"\\fs\d+", @"\fs" + value.ToString());
 				}
 				_fontSize = value; 
 			}
@@ -54,7 +53,7 @@ namespace org.dorrolio.Retro.UI
 			this.Rtf = this.Rtf.Insert(this.Rtf.LastIndexOf(@"}") - 1, idformat);
 			this.AppendText(Environment.NewLine);
 			this.AppendText(reqDesc);
-			// Assigning the same size runs the setter again, so the \fs17 of the text just
+			// Assigning the same size runs the setter again, so the size marker of the text just
 			// appended is raised to the current size.
 			this.FontSize = this.FontSize;
 			this.Highlight(this.HighlightText);
@@ -99,19 +98,21 @@ namespace org.dorrolio.Retro.UI
 			    if (findText != null && findText.Length > 0)
 			    {
 				    // handle multi-term mode.
-				    foreach (String term in findText.Split(' '))
+				    foreach (String term in findText.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries))
 				    {
 					    // highlight all the matches
-					    int lastIndex;
-					    // Each search resumes right after the previous match, so every occurrence
-					    // of a term gets a yellow background.
-					    for (lastIndex = 0; this.Find(term, lastIndex, RichTextBoxFinds.None) > -1; lastIndex = this.SelectionStart + this.SelectionLength)
+					    int lastIndex, found;
+					    // Each match is selected from the index Find returns, and the next search
+					    // resumes right after it, so every occurrence of a term gets a yellow
+					    // background.
+					    for (lastIndex = 0; (found = this.Find(term, lastIndex, RichTextBoxFinds.None)) > -1; lastIndex = this.SelectionStart + this.SelectionLength)
 					    {
 						    // This stops the loop once the search position has reached the end of
 						    // the text.
 						    if (lastIndex == this.Text.Length)
 							    break;
 
+						    this.Select(found, term.Length);
 						    this.SelectionBackColor = System.Drawing.Color.Yellow;
 					    }
 

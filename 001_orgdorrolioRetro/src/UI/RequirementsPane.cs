@@ -168,6 +168,7 @@ namespace org.dorrolio.Retro.UI
 
       try
       {
+        bool[] visible = new bool[dgReqs.Rows.Count];
         foreach (DataGridViewRow row in dgReqs.Rows)
         {
           bool vis = true;
@@ -193,8 +194,15 @@ namespace org.dorrolio.Retro.UI
           if (!vis && dgReqs.CurrentCell != null && dgReqs.CurrentCell.RowIndex == row.Index)
             dgReqs.CurrentCell = null;
 
-          row.Visible = vis;
+          visible[row.Index] = vis;
         }
+        // Mono's grid cannot hide the row at the binding position either, so the position moves to
+        // the first row that stays shown; when no row does, that row stays shown.
+        int shown = Array.IndexOf(visible, true);
+        if (shown >= 0 && !visible[dgReqs.BindingContext[dgReqs.DataSource].Position])
+          dgReqs.BindingContext[dgReqs.DataSource].Position = shown;
+        foreach (DataGridViewRow row in dgReqs.Rows)
+          row.Visible = visible[row.Index] || dgReqs.BindingContext[dgReqs.DataSource].Position == row.Index;
         dgReqs.Select();
         // For boolean searches the parentheses and the words and, or and not are stripped, so only
         // the search terms are highlighted.

@@ -133,6 +133,7 @@ namespace org.dorrolio.Retro.UI
 			form.Size = Settings.Default.ProjectSize;
 			form.WindowState = Settings.Default.ProjectWindowState;
 			form.FormClosing += new FormClosingEventHandler(this.projectForm_FormClosing);
+			form.FormClosed += new FormClosedEventHandler(this.projectForm_FormClosed);
 			form.Show();
 		}
 
@@ -203,13 +204,23 @@ namespace org.dorrolio.Retro.UI
 			Settings.Default.Save();
 		}
 
+		void projectForm_FormClosed(object sender, FormClosedEventArgs e)
+		{
+			// Mono raises no MdiChildActivate for the window left active.
+			MergeToolStrip(this.ActiveMdiChild != sender ? this.ActiveMdiChild as RetroProjectForm : null);
+		}
+
 		void RetroApplication_MdiChildActivate(object sender, EventArgs e)
+		{
+			MergeToolStrip(this.ActiveMdiChild as RetroProjectForm);
+		}
+
+		private void MergeToolStrip(RetroProjectForm form)
 		{
 			// Only a strip that was merged can be reverted.
 			if (mergedToolStrip != null)
 				ToolStripManager.RevertMerge(toolStrip, mergedToolStrip);
 			mergedToolStrip = null;
-			RetroProjectForm form = this.ActiveMdiChild as RetroProjectForm;
 			if (form != null)
 			{
 				ToolStripManager.Merge(form.ToolStrip, toolStrip);

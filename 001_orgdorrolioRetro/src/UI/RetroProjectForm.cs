@@ -350,8 +350,10 @@ namespace org.dorrolio.Retro.UI
 							iCandidateLink.LinkStatus = "Default";
 					}
 				}
-				// The panes redraw so they show the changed statuses.
+				// The panes redraw so they show the changed statuses; the low pane is bound again,
+				// as Mono's grid keeps the values it has read.
 				this.Refresh();
+				reqPaneLow.FilterByHighLevelDocument = reqPaneLow.FilterByHighLevelDocument;
 
 			}
 		}

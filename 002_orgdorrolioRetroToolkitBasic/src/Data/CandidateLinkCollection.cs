@@ -6,7 +6,7 @@ using System.ComponentModel;
 
 namespace org.dorrolio.RetroToolkit.Basic.Data
 {
-    public class CandidateLinkCollection : List<ICandidateLink>, ICandidateLinkCollection
+    public class CandidateLinkCollection : List<ICandidateLink>, ICandidateLinkCollection, IBindingList
     {
         private static CandidateLinkWeightDescComparison WeightSorter =
             new CandidateLinkWeightDescComparison();
