@@ -1,5 +1,6 @@
 #!/usr/bin/env bash
-# Builds the solution and runs the tests under Mono, on a virtual display when there is none.
+# Builds the solution and runs the tests under Mono, on a virtual display when there is none;
+# a run that hangs is stopped after 30 minutes.
 set -e
 root=$(cd "$(dirname "$0")/.." && pwd)
 dotnet build "$root/Retro.slnx"
@@ -11,6 +12,6 @@ export MONO_IOMAP=all
 mkdir -p "$HOME/Desktop"
 export PATH="$bin/exes:$PATH"
 if [ -z "$DISPLAY" ]; then
-  exec xvfb-run -a mono "$bin/xunit.console.exe" "$bin/Retro.Tests.dll" -parallel none -noappdomain
+  exec xvfb-run -a timeout 1800 mono "$bin/xunit.console.exe" "$bin/Retro.Tests.dll" -parallel none -noappdomain
 fi
-exec mono "$bin/xunit.console.exe" "$bin/Retro.Tests.dll" -parallel none -noappdomain
+exec timeout 1800 mono "$bin/xunit.console.exe" "$bin/Retro.Tests.dll" -parallel none -noappdomain

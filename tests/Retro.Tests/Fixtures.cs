@@ -91,6 +91,23 @@ namespace org.dorrolio.Retro.Tests
             return item;
         }
 
+        /// <summary>
+        /// Acts on the next window of type T once it is open, as a user would on a modal dialog.
+        /// </summary>
+        public static void WhenShown<T>(Action<T> act) where T : Form
+        {
+            EventHandler idle = null;
+            idle = delegate
+            {
+                T form = Application.OpenForms.OfType<T>().LastOrDefault();
+                if (form == null || !form.Visible)
+                    return;
+                Application.Idle -= idle;
+                act(form);
+            };
+            Application.Idle += idle;
+        }
+
         public static T Find<T>(Control parent) where T : Control
         {
             foreach (Control c in parent.Controls)

@@ -1,5 +1,6 @@
 using System.IO;
 using System.Linq;
+using org.dorrolio.Retro.UI;
 using org.dorrolio.RetroToolkit;
 using org.dorrolio.RetroToolkit.Basic;
 using org.dorrolio.RetroToolkit.Basic.Data;
@@ -163,6 +164,40 @@ namespace org.dorrolio.Retro.Tests
             PluginList<IPlugin> filters = PluginList<IResultFilter>.GetPlugins(typeof(IResultFilter));
             Assert.Equal(11, filters.Count);
             Assert.IsType<ResultFilterTopNRankGlobal>(filters.Single(f => f.getPluginName().StartsWith("Top N Global")));
+        }
+        [Fact]
+        public void BooleanExpressionMatchesWordsByAndOrNotAndParentheses()
+        {
+            string text = "The user shall print the monthly billing report.";
+
+            Assert.True(BooleanExpression.IsMatch(text, "print and REPORT"));
+            Assert.False(BooleanExpression.IsMatch(text, "print and hash"));
+            Assert.True(BooleanExpression.IsMatch(text, "hash or bill"));
+            Assert.False(BooleanExpression.IsMatch(text, "not user"));
+            // not binds tighter than and, and and tighter than or.
+            Assert.True(BooleanExpression.IsMatch(text, "hash or print and not salt"));
+            Assert.False(BooleanExpression.IsMatch(text, "(hash or print) and not (user)"));
+            Assert.False(BooleanExpression.IsMatch(text, "print report"));
+        }
+
+        [Fact]
+        public void LoggerWritesAHeaderAndATimedRowPerAction()
+        {
+            string desktop = Logger.dirPath;
+            Logger.dirPath = Fixtures.Folder();
+            try
+            {
+                Logger logger = new Logger();
+                logger.Write("REQ1,Selected");
+
+                string[] lines = File.ReadAllLines(logger.filePath);
+                Assert.Equal("Time,Element,Action", lines[0]);
+                Assert.Matches(@"^\d\d:\d\d:\d\d,REQ1,Selected$", lines[1]);
+            }
+            finally
+            {
+                Logger.dirPath = desktop;
+            }
         }
     }
 }

@@ -195,9 +195,11 @@ namespace org.dorrolio.Retro.UI
             dgReqs.CurrentCell = null;
 
           visible[row.Index] = vis;
+          if (vis)
+            row.Visible = true;
         }
         // Mono's grid cannot hide the row at the binding position either, so the position moves to
-        // the first row that stays shown; when no row does, that row stays shown.
+        // the first row shown; when no row is, that row stays shown.
         int shown = Array.IndexOf(visible, true);
         if (shown >= 0 && !visible[dgReqs.BindingContext[dgReqs.DataSource].Position])
           dgReqs.BindingContext[dgReqs.DataSource].Position = shown;

@@ -279,10 +279,11 @@ namespace org.dorrolio.Retro.UI
 
 		void selectAllAction(object sender, EventArgs e)
 		{
+			// Mono's SelectAll selects nothing on every other call in text loaded as RTF.
 			if (reqPaneHigh.Descriptions.Focused)
-				reqPaneHigh.Descriptions.SelectAll();
+				reqPaneHigh.Descriptions.Select(0, reqPaneHigh.Descriptions.TextLength);
 			else if (reqPaneLow.Descriptions.Focused)
-				reqPaneLow.Descriptions.SelectAll();
+				reqPaneLow.Descriptions.Select(0, reqPaneLow.Descriptions.TextLength);
 			else if (reqPaneHigh.Requirements.Focused)
 				reqPaneHigh.Requirements.SelectAll();
 			else if (reqPaneLow.Requirements.Focused)
