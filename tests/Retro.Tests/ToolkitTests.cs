@@ -114,6 +114,30 @@ namespace org.dorrolio.Retro.Tests
         }
 
         [Fact]
+        public void JavaFolderLoadsEachMethodWithItsJavadocAndSplitNames()
+        {
+            string low = Fixtures.Folder("Meter.java",
+                "public class Meter {\n" +
+                "    private int total;\n" +
+                "    public Meter(int start) { total = start; }\n" +
+                "    /** Converts the reading into kilowatt hours. */\n" +
+                "    public double methodOne(int reading) { double hourFactor = 0.001; return reading * hourFactor; }\n" +
+                "    public void methodTwo() { total = 0; }\n" +
+                "}\n");
+            string high = Fixtures.Folder("ENERGY", "Report the reading in kilowatt hours.");
+
+            RetroDocument doc = Fixtures.Project(high, low);
+            doc.TraceItems(null);
+
+            Assert.Equal(new[] { "Meter.Meter", "Meter.methodOne", "Meter.methodTwo" }, doc.LowLevelRequirements.Select(d => d.ID).OrderBy(id => id));
+            string one = doc.LowLevelRequirements.FindByID("Meter.methodOne").Description;
+            Assert.Contains("Converts the reading into kilowatt hours.", one);
+            Assert.Contains("hour Factor", one);
+            Assert.Contains("method One", one);
+            Assert.Equal("Meter.methodOne", doc.HighLevelRequirements[0].CandidateLinks.FindByStatus(null, true)[0].ID);
+        }
+
+        [Fact]
         public void StopWordsComeFromTheBundledFileAfterItsFirstTokenAndFromTheUsersFile()
         {
             string stopWords = Path.Combine(Fixtures.Folder("stop.txt", "Reports\n"), "stop.txt");
