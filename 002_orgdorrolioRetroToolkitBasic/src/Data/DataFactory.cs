@@ -53,7 +53,10 @@ namespace org.dorrolio.RetroToolkit.Basic.Data
             TermCollection t = new TermCollection();
             if (col != null)
             {
-                throw new Exception("The method or operation is not implemented.");
+                foreach (KeyValuePair<string, ITerm> entry in col)
+                {
+                    t.Add(entry.Key, entry.Value);
+                }
             }
             return t;
         }
@@ -64,7 +67,13 @@ namespace org.dorrolio.RetroToolkit.Basic.Data
 
         public ICandidateLink CreateCandidateLink(ICandidateLink link)
         {
-            throw new Exception("The method or operation is not implemented.");
+            CandidateLink l = new CandidateLink();
+            l.HighLevelDoc = link.HighLevelDoc;
+            l.LowLevelDoc = link.LowLevelDoc;
+            l.LinkStatus = link.LinkStatus;
+            l.Weight = link.Weight;
+            l.Rank = link.Rank;
+            return l;
         }
         
         public IDocument CreateDocument()
@@ -74,7 +83,18 @@ namespace org.dorrolio.RetroToolkit.Basic.Data
 
         public IDocument CreateDocument(IDocument doc)
         {
-            throw new Exception("The method or operation is not implemented.");
+            Document d = new Document();
+            d.ID = doc.ID;
+            d.Description = doc.Description;
+            d.Status = doc.Status;
+            d.DocType = doc.DocType;
+            d.Type = doc.Type;
+            foreach (IDocumentTerm dt in doc.Keywords)
+            {
+                d.Keywords.Add(dt);
+            }
+            d.CandidateLinks = CreateCandidateLinkCollection(doc.CandidateLinks);
+            return d;
         }
 
         public IDocumentTerm CreateDocumentTerm()
@@ -84,7 +104,11 @@ namespace org.dorrolio.RetroToolkit.Basic.Data
 
         public IDocumentTerm CreateDocumentTerm(IDocumentTerm docTerm)
         {
-            throw new Exception("The method or operation is not implemented.");
+            DocumentTerm dt = new DocumentTerm(docTerm.Term);
+            dt.Frequency = docTerm.Frequency;
+            dt.Weight = docTerm.Weight;
+            dt.Enabled = docTerm.Enabled;
+            return dt;
         }
 
         public ITerm CreateTerm()
@@ -93,7 +117,12 @@ namespace org.dorrolio.RetroToolkit.Basic.Data
         }
         public ITerm CreateTerm(ITerm term)
         {
-            throw new Exception("The method or operation is not implemented.");
+            Term t = new Term(term.Text);
+            t.ID = term.ID;
+            t.Frequency = term.Frequency;
+            t.DocNumber = term.DocNumber;
+            t.FileBase = term.FileBase;
+            return t;
         }
         #endregion
     }
