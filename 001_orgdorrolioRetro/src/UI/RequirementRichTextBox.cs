@@ -105,7 +105,7 @@ namespace org.dorrolio.Retro.UI
 					    // Each match is selected from the index Find returns, and the next search
 					    // resumes right after it, so every occurrence of a term gets a yellow
 					    // background.
-					    for (lastIndex = 0; (found = this.Find(term, lastIndex, RichTextBoxFinds.None)) > -1; lastIndex = this.SelectionStart + this.SelectionLength)
+					    for (lastIndex = 0; (found = this.Find(term, lastIndex, RichTextBoxFinds.None)) > -1; lastIndex = found + term.Length)
 					    {
 						    // This stops the loop once the search position has reached the end of
 						    // the text.
