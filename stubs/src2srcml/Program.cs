@@ -8,7 +8,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Linq;
 using System.Text;
 
 namespace SrcMLStandIn
@@ -19,7 +18,6 @@ namespace SrcMLStandIn
     {
         public TokenKind Kind;
         public string Text;
-        public override string ToString() { return Text; }
     }
 
     internal class Converter
