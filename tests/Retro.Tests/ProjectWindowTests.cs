@@ -139,10 +139,14 @@ namespace org.dorrolio.Retro.Tests
             {
                 DataGridView keywords = Fixtures.Find<DataGridView>(dialog);
                 DataGridViewRow salt = keywords.Rows.Cast<DataGridViewRow>().First(r => (string)r.Cells["Keyword"].Value == "salt");
-                salt.Cells["Include"].Value = false;
-                keywords.CurrentCell = keywords.Rows[keywords.Rows.Count - 2].Cells["Keyword"];
+                keywords.CurrentCell = salt.Cells["Include"];
+                keywords.BeginEdit(true);
+                ((DataGridViewCheckBoxCell)keywords.CurrentCell).EditingCellFormattedValue = false;
+                // The first blank row under the keywords is clicked, typed into and left with Enter.
+                keywords.CurrentCell = keywords.Rows[req1.Keywords.Count].Cells["Keyword"];
                 keywords.BeginEdit(true);
                 keywords.EditingControl.Text = "Encryption";
+                typeof(DataGridView).GetMethod("ProcessDialogKey", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(keywords, new object[] { Keys.Enter });
                 dialog.Controls.OfType<Button>().First(b => b.Text == "OK").PerformClick();
             });
 

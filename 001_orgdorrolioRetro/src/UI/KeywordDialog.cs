@@ -81,6 +81,7 @@ namespace org.dorrolio.Retro.UI
                     return;
                 // remove old annotations.
                 _docTerms.Rows.Clear();
+                dgKeywords.Rows.Clear();
                 // The handler is detached while the grid is refilled, so rows copied from the
                 // model do not run _docTerms_RowChanging and add or re-toggle terms in the model.
                 _docTerms.RowChanging -= docTermsChangingEventHandler;
@@ -92,6 +93,11 @@ namespace org.dorrolio.Retro.UI
                     dr["Frequency"] = d.Frequency;
                     dr["Weight"] = d.Weight;
                     _docTerms.Rows.Add(dr);
+                    // Each grid row keeps the table row it shows.
+                    DataGridViewRow row = new DataGridViewRow();
+                    row.CreateCells(dgKeywords, dr.ItemArray);
+                    row.Tag = dr;
+                    dgKeywords.Rows.Add(row);
                 }
                 _docTerms.RowChanging += docTermsChangingEventHandler;
             }
@@ -126,6 +132,27 @@ namespace org.dorrolio.Retro.UI
                     return;
                 }
             dgKeywords.Rows[e.RowIndex].ErrorText = string.Empty;
+        }
+
+        private void dgKeywords_CellValueChanged(object sender, DataGridViewCellEventArgs e)
+        {
+            // A committed edit goes to the table row the grid row shows, which runs
+            // _docTerms_RowChanging; a keyword typed into the new row adds a table row. The edited
+            // value is read because Mono's grid reports the new row's values empty until the next
+            // new row appears.
+            DataGridViewRow row = dgKeywords.Rows[e.RowIndex];
+            DataRow dr = row.Tag as DataRow;
+            object value = row.Cells[e.ColumnIndex].EditedFormattedValue;
+            if (dr != null)
+                dr[e.ColumnIndex] = value;
+            else if (e.ColumnIndex == dgKeywords.Columns["Keyword"].Index)
+            {
+                dr = _docTerms.NewRow();
+                dr["Keyword"] = value;
+                row.Cells["Include"].Value = dr["Include"];
+                row.Tag = dr;
+                _docTerms.Rows.Add(dr);
+            }
         }
 
         private void _docTerms_RowChanging(object sender, DataRowChangeEventArgs e)
@@ -189,15 +216,22 @@ namespace org.dorrolio.Retro.UI
             dc = _docTerms.Columns.Add("Weight", typeof(float));
             dc.ReadOnly = true;
             _docTerms.TableName = "docTerms";
-            // setup up binding
-            BindingSource bs = new BindingSource();
-            bs.DataSource = _docTerms;
-            this.dgKeywords.DataSource = bs;
+            // The grid gets a column for each table column but is not bound to the table: Mono's
+            // grid, bound to a list, cancels the row it begins for a new keyword when Enter or a
+            // click leaves it, and fails. dgKeywords_CellValueChanged copies the edits instead.
+            foreach (DataColumn column in _docTerms.Columns)
+            {
+                DataGridViewColumn gridColumn = column.DataType == typeof(Boolean) ? (DataGridViewColumn)new DataGridViewCheckBoxColumn() : new DataGridViewTextBoxColumn();
+                gridColumn.Name = gridColumn.HeaderText = column.ColumnName;
+                gridColumn.ReadOnly = column.ReadOnly;
+                this.dgKeywords.Columns.Add(gridColumn);
+            }
 
             // Add some predefined settings
             this.dgKeywords.DefaultValuesNeeded += new DataGridViewRowEventHandler(this.dgKeywords_DefaultValuesNeeded);
             this.dgKeywords.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill;
             this.dgKeywords.CellValidating +=new DataGridViewCellValidatingEventHandler(dgKeywords_CellValidating);
+            this.dgKeywords.CellValueChanged += new DataGridViewCellEventHandler(this.dgKeywords_CellValueChanged);
             // The delegate is kept in a field so the same instance can be detached and reattached;
             // it is first attached when DocumentModel is set.
             docTermsChangingEventHandler = new DataRowChangeEventHandler(_docTerms_RowChanging);
@@ -208,7 +242,6 @@ namespace org.dorrolio.Retro.UI
             // An edit still in progress when OK is pressed is committed rather than lost, a new
             // row included.
             this.dgKeywords.CommitEdit(DataGridViewDataErrorContexts.Commit);
-            this.BindingContext[this.dgKeywords.DataSource].EndCurrentEdit();
             return base.OnOk();
         }
     }
