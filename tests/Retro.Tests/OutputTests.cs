@@ -4,6 +4,7 @@ using System.Drawing.Printing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Windows.Forms;
 using org.dorrolio.Retro.UI;
 using org.dorrolio.RetroToolkit;
 using org.dorrolio.RetroToolkit.Basic.Data;
@@ -75,6 +76,56 @@ namespace org.dorrolio.Retro.Tests
                 }
             }
             Assert.Equal(new[] { true, false }, more);
+        }
+
+        [Fact]
+        public void PrintAndPrintPreviewEachPrintThroughTheirOwnControllerInOneWindow()
+        {
+            using (RetroApplication app = Fixtures.App())
+            {
+                RetroProjectForm form = Fixtures.NewProject(app, Fixtures.High(), Fixtures.Low());
+                // The print document is handed in, as the window's own setup needs a printer for
+                // its paper sizes.
+                form.PrintDoc = new RetroPrintDocument { Project = form.Project };
+                ToolStripMenuItem preview = Fixtures.Menu(app.MainMenuStrip, "File", "Print Preview");
+                Func<bool> previewed = () =>
+                {
+                    // The preview prints its pages when it is drawn; then it is closed.
+                    PrintPreviewDialog dialog = Application.OpenForms.OfType<PrintPreviewDialog>().Last();
+                    dialog.PrintPreviewControl.Refresh();
+                    dialog.Close();
+                    return form.PrintDoc.PrintController.IsPreview;
+                };
+                // Print's dialog, or the message that there is no printer, is cancelled once it shows.
+                bool? printPreviewing = null;
+                EventHandler cancel = delegate
+                {
+                    Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && f.Visible);
+                    if (dialog == null)
+                        return;
+                    if (!printPreviewing.HasValue)
+                        printPreviewing = form.PrintDoc.PrintController.IsPreview;
+                    dialog.DialogResult = DialogResult.Cancel;
+                };
+                Application.Idle += cancel;
+                try
+                {
+                    preview.PerformClick();
+                    Assert.True(previewed());
+                    printPreviewing = null;
+                    Fixtures.Menu(app.MainMenuStrip, "File", "Print").PerformClick();
+                    Assert.False(printPreviewing);
+
+                    // A Print that went to the printer leaves it wrapped in a status dialog.
+                    form.PrintDoc.PrintController = new PrintControllerWithStatusDialog(new StandardPrintController());
+                    preview.PerformClick();
+                    Assert.True(previewed());
+                }
+                finally
+                {
+                    Application.Idle -= cancel;
+                }
+            }
         }
     }
 }

@@ -217,6 +217,9 @@ namespace org.dorrolio.Retro.UI
 			try
 			{
 				initializePrinting();
+				// Mono's preview leaves its own controller on the document, so Print starts again
+				// from a standard one.
+				this.PrintDoc.PrintController = new StandardPrintController();
 				PrintDialog dlg = new PrintDialog();
 				dlg.Document = this.PrintDoc;
 				if (dlg.ShowDialog() == DialogResult.OK)
@@ -235,6 +238,9 @@ namespace org.dorrolio.Retro.UI
 			try
 			{
 				initializePrinting();
+				// Mono's preview keeps a controller that Print left on the document and prints to
+				// the printer, so it is handed a standard one to replace with its own.
+				this.PrintDoc.PrintController = new StandardPrintController();
 				PrintPreviewDialog dlg = new PrintPreviewDialog();
 				dlg.Document = this.PrintDoc;
 				// The preview joins the MDI parent, so it opens as a sibling window.
