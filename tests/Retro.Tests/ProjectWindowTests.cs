@@ -239,6 +239,19 @@ namespace org.dorrolio.Retro.Tests
             low.Requirements.Focus();
             Fixtures.Menu(app.MainMenuStrip, "Edit", "Copy").PerformClick();
             Assert.Equal("BillingReport", Clipboard.GetText().Trim());
+
+            // After a dialog of the window has closed, the text is clicked into again: the click
+            // selects it and puts the caret in it.
+            Fixtures.WhenShown<KeywordDialog>(dialog => dialog.Close());
+            typeof(DataGridView).GetMethod("OnCellMouseClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(high.Requirements,
+                new object[] { new DataGridViewCellMouseEventArgs(high.Requirements.Columns["Keywords"].Index, 0, 0, 0, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0)) });
+            high.Descriptions.Select();
+            foreach (string mouse in new[] { "OnMouseDown", "OnMouseUp" })
+                typeof(Control).GetMethod(mouse, BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(high.Descriptions, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 20, 20, 0) });
+            Fixtures.Menu(app.MainMenuStrip, "Edit", "Select All").PerformClick();
+            Fixtures.Menu(app.MainMenuStrip, "Edit", "Copy").PerformClick();
+            Assert.Equal(high.Descriptions.Text, Clipboard.GetText());
         }
 
         [Fact]

@@ -134,6 +134,7 @@ namespace org.dorrolio.Retro.UI
 			form.WindowState = Settings.Default.ProjectWindowState;
 			form.FormClosing += new FormClosingEventHandler(this.projectForm_FormClosing);
 			form.FormClosed += new FormClosedEventHandler(this.projectForm_FormClosed);
+			form.EnabledChanged += new EventHandler(this.projectForm_EnabledChanged);
 			form.Show();
 		}
 
@@ -208,6 +209,14 @@ namespace org.dorrolio.Retro.UI
 		{
 			// Mono raises no MdiChildActivate for the window left active.
 			MergeToolStrip(this.ActiveMdiChild != sender ? this.ActiveMdiChild as RetroProjectForm : null);
+		}
+
+		void projectForm_EnabledChanged(object sender, EventArgs e)
+		{
+			// Mono disables the project windows while a dialog is shown and gives the focus back to
+			// none of them, so the controls of the active one report none until it is activated.
+			if (((Form)sender).Enabled && sender == this.ActiveMdiChild)
+				this.ActiveMdiChild.Activate();
 		}
 
 		void RetroApplication_MdiChildActivate(object sender, EventArgs e)

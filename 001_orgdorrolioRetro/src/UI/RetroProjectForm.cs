@@ -285,11 +285,19 @@ namespace org.dorrolio.Retro.UI
 
 		void selectAllAction(object sender, EventArgs e)
 		{
-			// Mono's SelectAll selects nothing on every other call in text loaded as RTF.
+			// Mono's SelectAll selects nothing on every other call in text loaded as RTF, and its
+			// Select selects nothing after a click into text selected before, unless the selection
+			// is emptied first.
 			if (reqPaneHigh.Descriptions.Focused)
+			{
+				reqPaneHigh.Descriptions.Select(0, 0);
 				reqPaneHigh.Descriptions.Select(0, reqPaneHigh.Descriptions.TextLength);
+			}
 			else if (reqPaneLow.Descriptions.Focused)
+			{
+				reqPaneLow.Descriptions.Select(0, 0);
 				reqPaneLow.Descriptions.Select(0, reqPaneLow.Descriptions.TextLength);
+			}
 			else if (reqPaneHigh.Requirements.Focused)
 				reqPaneHigh.Requirements.SelectAll();
 			else if (reqPaneLow.Requirements.Focused)
