@@ -127,8 +127,9 @@ namespace org.dorrolio.Retro.UI
                     dgKeywords.Rows[e.RowIndex].ErrorText = message;
                     e.Cancel = true;
                     // The edit is rolled back to the previous value, and e.Cancel keeps the focus
-                    // in the cell.
+                    // in the cell; Mono gives the focus back to no window after the message.
                     dgKeywords.CancelEdit();
+                    dgKeywords.Focus();
                     return;
                 }
             dgKeywords.Rows[e.RowIndex].ErrorText = string.Empty;
