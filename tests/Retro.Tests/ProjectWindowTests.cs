@@ -85,6 +85,12 @@ namespace org.dorrolio.Retro.Tests
             Tab(low, "All");
             Assert.Equal(new[] { "BillingReport", "ConfigLoader", "PasswordHasher" }, Shown(low));
             Assert.Equal("Default", Row(low, "ConfigLoader").Cells["LowLevelStatus"].Value);
+
+            // A click on a row header, or on the top-left cell, is on no column and is passed over.
+            foreach (RequirementsPane pane in new RequirementsPane[] { high, low })
+                foreach (int row in new[] { 0, -1 })
+                    pane.GetType().GetMethod("Requirements_CellMouseClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(pane,
+                        new object[] { pane.Requirements, new DataGridViewCellMouseEventArgs(-1, row, 0, 0, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0)) });
         }
 
         [Fact]
@@ -96,12 +102,51 @@ namespace org.dorrolio.Retro.Tests
 
             Search(high, "monthly REPORT", false);
             Assert.Equal(new[] { "REQ2" }, Shown(high));
+            // Coming back to the tab searches again and keeps the search terms highlighted.
+            Tab(high, "All");
+            Tab(high, "By Keyword");
+            Assert.Equal(new[] { "REQ2" }, Shown(high));
+            Assert.Equal("monthly REPORT", high.Descriptions.GetType().GetProperty("HighlightText").GetValue(high.Descriptions));
 
             Search(high, "(print or hash) and not user", true);
             Assert.Equal(new[] { "REQ1" }, Shown(high));
             Assert.Contains(Log(), l => l.EndsWith(",HighLevelID,Boolean Keyword search: (print or hash) and not user"));
 
         }
+        [Fact]
+        public void ScoreFilterNarrowsTheRowsAndGivesThemBackInACommaDecimalCulture()
+        {
+            System.Data.DataTable scores = new System.Data.DataTable();
+            scores.Columns.Add("Weight", typeof(float));
+            foreach (float weight in new[] { 0.75f, 0.5f, 0.25f })
+                scores.Rows.Add(weight);
+            FilterDataGridView filter = new FilterDataGridView { FilterColumnName = "Weight", TargetDataGrid = new DataGridView { DataSource = scores } };
+            Func<string, Control> input = name => (Control)typeof(FilterDataGridView).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(filter);
+            System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try
+            {
+                // The slider is moved to 50, then back to 0.
+                TrackBar slider = (TrackBar)input("tbarFilter");
+                foreach (int value in new[] { 50, 0 })
+                {
+                    slider.Value = value;
+                    typeof(TrackBar).GetMethod("OnScroll", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(slider, new object[] { EventArgs.Empty });
+                    Assert.Equal(value == 0 ? 3 : 1, scores.DefaultView.Count);
+                }
+
+                ((RadioButton)input("rbFilterTopN")).Checked = true;
+                input("tbFilterTopN").Text = "1";
+                Assert.Equal(1, scores.DefaultView.Count);
+                input("tbFilterTopN").Text = "2";
+                Assert.Equal(2, scores.DefaultView.Count);
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
+        }
+
         [Fact]
         public void StatusesAreMarkedInTheGridsColouredAndLogged()
         {
@@ -112,6 +157,8 @@ namespace org.dorrolio.Retro.Tests
             high.Requirements.EndEdit();
             Assert.Equal("Satisfied", form.Project.HighLevelRequirements.FindByID("REQ1").Status);
             Assert.Contains(Log(), l => l.EndsWith(",REQ1,Marked Satisfied"));
+            // The reused combo can report a change while it holds no item; nothing is marked then.
+            typeof(RequirementsPaneHigh).GetMethod("comboBox_SelectedValueChanged", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(high, new object[] { new ComboBox(), EventArgs.Empty });
 
             // In the All tab a link is made when a row marked off Default loses the selection.
             Tab(low, "All");
@@ -139,14 +186,15 @@ namespace org.dorrolio.Retro.Tests
             {
                 DataGridView keywords = Fixtures.Find<DataGridView>(dialog);
                 DataGridViewRow salt = keywords.Rows.Cast<DataGridViewRow>().First(r => (string)r.Cells["Keyword"].Value == "salt");
-                keywords.CurrentCell = salt.Cells["Include"];
-                keywords.BeginEdit(true);
-                ((DataGridViewCheckBoxCell)keywords.CurrentCell).EditingCellFormattedValue = false;
                 // The first blank row under the keywords is clicked, typed into and left with Enter.
                 keywords.CurrentCell = keywords.Rows[req1.Keywords.Count].Cells["Keyword"];
                 keywords.BeginEdit(true);
                 keywords.EditingControl.Text = "Encryption";
                 typeof(DataGridView).GetMethod("ProcessDialogKey", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(keywords, new object[] { Keys.Enter });
+                // salt is unticked, and OK pressed without leaving its row.
+                keywords.CurrentCell = salt.Cells["Include"];
+                keywords.BeginEdit(true);
+                ((DataGridViewCheckBoxCell)keywords.CurrentCell).EditingCellFormattedValue = false;
                 dialog.Controls.OfType<Button>().First(b => b.Text == "OK").PerformClick();
             });
 
@@ -206,6 +254,11 @@ namespace org.dorrolio.Retro.Tests
             Assert.Same(req1, decided.LowLevelDoc);
             Assert.Same(decided, hasher.CandidateLinks.FindByLowLevelID("REQ1"));
             Assert.DoesNotContain(form.Project.HighLevelRequirements.SelectMany(d => d.CandidateLinks), l => l == undecided);
+
+            // A project with no high-level requirement switches too.
+            RetroProjectForm empty = Fixtures.NewProject(app, Fixtures.Folder(), Fixtures.Low());
+            Fixtures.Menu(app.MainMenuStrip, "Actions", "Switch Matches").PerformClick();
+            Assert.Equal(3, empty.Project.HighLevelRequirements.Count);
         }
 
         [Fact]

@@ -62,6 +62,8 @@ namespace CustomDialog
 			// groove.
 			pt1 = new Point(this.Width - 2, 2);
 			g.DrawLine(penLight, pt1, pt2);
+			penDark.Dispose();
+			penLight.Dispose();
 		}
 
 		// Override so user can't change height
@@ -71,7 +73,8 @@ namespace CustomDialog
 			// The height is fixed at 6 pixels, which holds the dark line at y 2 and the light line
 			// at y 3, whatever size is requested.
 			this.Height = 6;
-			this.Redraw(this.CreateGraphics());
+			using (Graphics g = this.CreateGraphics())
+				this.Redraw(g);
 		}
 	}
 }

@@ -66,7 +66,7 @@ namespace org.dorrolio.Retro.UI
                 DataView dv = new DataView(dt);
 
                 // clear out our filter column from the filter expression
-                int fi = dt.DefaultView.RowFilter.IndexOf(" AND " + FilterColumnName);
+                int fi = dt.DefaultView.RowFilter.StartsWith(FilterColumnName) ? 0 : dt.DefaultView.RowFilter.IndexOf(" AND " + FilterColumnName);
                 string fstr = fi < 0 ? dt.DefaultView.RowFilter : dt.DefaultView.RowFilter.Substring(0, fi);
                 
                 dv.RowFilter = fstr;
@@ -84,7 +84,7 @@ namespace org.dorrolio.Retro.UI
                     {
                         fstr += " AND ";
                     }
-                    fstr += FilterColumnName + " > "+fval.ToString();
+                    fstr += FilterColumnName + " > "+fval.ToString(System.Globalization.CultureInfo.InvariantCulture);
                 }
 
                 // RowFilter is assigned only when it changes, so an unchanged value does not make
@@ -103,7 +103,7 @@ namespace org.dorrolio.Retro.UI
                     DataTable dt = TargetDataGrid.DataSource as DataTable;
 
                     // clear out our filter column from the filter expression
-                    int fi = dt.DefaultView.RowFilter.IndexOf(" AND " + FilterColumnName);
+                    int fi = dt.DefaultView.RowFilter.StartsWith(FilterColumnName) ? 0 : dt.DefaultView.RowFilter.IndexOf(" AND " + FilterColumnName);
                     string fstr = fi < 0 ? dt.DefaultView.RowFilter : dt.DefaultView.RowFilter.Substring(0, fi);
 
                     if (val > 0)
@@ -112,9 +112,9 @@ namespace org.dorrolio.Retro.UI
                         {
                             fstr += " AND ";
                         }
-                        // The slider value is a percentage: 35 gives the clause "> 0.35". The text
-                        // comes from float formatting in the current culture.
-                        fstr += FilterColumnName + " > " + val/100f;
+                        // The slider value is a percentage: 35 gives the clause "> 0.35", written with
+                        // the invariant decimal point that the filter expression reads.
+                        fstr += FilterColumnName + " > " + (val/100f).ToString(System.Globalization.CultureInfo.InvariantCulture);
                     }
 
                     if (fstr != dt.DefaultView.RowFilter)

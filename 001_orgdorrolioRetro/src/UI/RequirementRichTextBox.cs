@@ -75,7 +75,9 @@ namespace org.dorrolio.Retro.UI
 
         private void TextSmallerAction(object sender, EventArgs e)
         {
-            this.FontSize = this.FontSize - 3;
+            // The text never shrinks below 2 pt, so it stays visible and its size marker valid.
+            if (this.FontSize > 4)
+                this.FontSize = this.FontSize - 3;
         }
 
 	 

@@ -143,6 +143,8 @@ namespace org.dorrolio.Retro.UI
           RowStyles[1].Height = 125;
         tbSearchbox.Focus();
         btnSearch_Click(btnSearch, new EventArgs());
+        // The search has set the highlight to its terms, which stays.
+        return;
       }
       // The By Recommendation tab only logs and returns early, leaving the highlight text as it
       // is.

@@ -66,8 +66,8 @@ namespace org.dorrolio.Retro.UI
         /// <param name="e"></param>
         private void Requirements_CellMouseClick(object sender, DataGridViewCellMouseEventArgs e)
         {
-            // Only data rows are handled here. Header clicks are not logged in this pane.
-            if (e.RowIndex >= 0)
+            // Only cells of data rows are handled here. Header clicks are not logged in this pane.
+            if (e.RowIndex >= 0 && e.ColumnIndex >= 0)
             {
                 // If we are dealing with the Keywords column
                 if (Requirements.Columns[e.ColumnIndex] == this.colKeywords)
@@ -111,6 +111,7 @@ namespace org.dorrolio.Retro.UI
                                 }
                             }
                         }
+                    dialog.Dispose();
                 }
                 else if (Requirements[e.ColumnIndex, e.RowIndex].EditType != null && 
                          Requirements[e.ColumnIndex, e.RowIndex].EditType.Name.ToString().Equals("DataGridViewComboBoxEditingControl"))
@@ -145,7 +146,8 @@ namespace org.dorrolio.Retro.UI
         /// </summary>
         private void comboBox_SelectedValueChanged(object sender, EventArgs e)
         {
-            if (Requirements.Columns.Contains(IDColumnName))
+            // While the reused combo holds no item yet, there is nothing to log.
+            if (Requirements.Columns.Contains(IDColumnName) && ((ComboBox)sender).SelectedItem != null)
             {
                 foreach (DataGridViewRow row in Requirements.SelectedRows)
                 {

@@ -458,7 +458,8 @@ namespace org.dorrolio.Retro.UI
         /// <param name="e"></param>
         private void Requirements_CellMouseClick(object sender, DataGridViewCellMouseEventArgs e)
         {
-            if (e.RowIndex >= 0)
+            // A row header (column -1) is no cell of a column, and is passed over.
+            if (e.RowIndex >= 0 && e.ColumnIndex >= 0)
             {
                 // If we are dealing with the Keywords column
                 if (Requirements.Columns[e.ColumnIndex] == this.colKeywords)
@@ -514,6 +515,7 @@ namespace org.dorrolio.Retro.UI
                                 }
                             }
                         }
+                    dialog.Dispose();
                 }
                 else if (Requirements[e.ColumnIndex, e.RowIndex].EditType != null &&
                          Requirements[e.ColumnIndex, e.RowIndex].EditType.Name.ToString().Equals("DataGridViewComboBoxEditingControl"))
@@ -528,10 +530,10 @@ namespace org.dorrolio.Retro.UI
                     cb.DroppedDown = true;
                 }
             }
-            else
+            else if (e.ColumnIndex >= 0)
             {
                 // A click on a header row (RowIndex -1) is logged as a sort, except on the
-                // Keywords column, which is not sorted.
+                // Keywords column, which is not sorted. The top-left cell (column -1) is not logged.
                 string sortedColumn = ((DataGridView)sender).Columns[e.ColumnIndex].Name.ToString();
                 if (!sortedColumn.Equals(this.colKeywords.Name))
                     ActionLogger.Write(IDColumnName + ",Sort by " + sortedColumn);

@@ -120,8 +120,10 @@ namespace org.dorrolio.Retro.UI
             // Box around column set
             g.DrawRectangle(Pens.Black, width, e.MarginBounds.Top, l, maxLow - e.MarginBounds.Top + height + 4);
 
-            fnt = new Font("Wingdings 2", 14, GraphicsUnit.Point);
-            fnt = new Font(fnt, FontStyle.Bold);
+            // Each font made for the page is disposed when it is no longer drawn with.
+            fnt.Dispose();
+            using (Font symbols = new Font("Wingdings 2", 14, GraphicsUnit.Point))
+                fnt = new Font(symbols, FontStyle.Bold);
 
             for (i = startcol; i < Project.LowLevelRequirements.Count && i < startcol + row; i++)
             {
@@ -140,6 +142,7 @@ namespace org.dorrolio.Retro.UI
                     }
                 }
             }
+            fnt.Dispose();
             // Pages run across all column bands of a row band before moving down. With 30
             // low-level items and 25 columns per page, page 1 prints columns 0-24 and page 2
             // prints 25-29. Then startrow advances by c and startcol returns to 0.

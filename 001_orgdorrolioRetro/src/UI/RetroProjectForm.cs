@@ -427,14 +427,15 @@ namespace org.dorrolio.Retro.UI
 		}
 
 		/// <summary>
-		/// Swaps the high and low levels. The last high row is selected and the form is refreshed
+		/// Swaps the high and low levels. The last high row, if any, is selected and the form is refreshed
 		/// before the document is detached. Setting Project to null unbinds both panes while the
 		/// collections are rebuilt.
 		/// </summary>
 		private void tsSwitchMatches_Click(object sender, EventArgs e)
 		{
 			Cursor.Current = Cursors.WaitCursor;
-			reqPaneHigh.Requirements.CurrentCell = reqPaneHigh.Requirements.Rows[reqPaneHigh.Requirements.Rows.Count - 1].Cells[0];
+			if (reqPaneHigh.Requirements.Rows.Count > 0)
+				reqPaneHigh.Requirements.CurrentCell = reqPaneHigh.Requirements.Rows[reqPaneHigh.Requirements.Rows.Count - 1].Cells[0];
 			this.Refresh();
 
 			RetroDocument newDoc = Project;
