@@ -25,6 +25,9 @@ namespace org.dorrolio.RetroToolkit.Basic
                 // Weights 3 and 4 give a total of 25 and a denominator of 5, so they become 0.6
                 // and 0.8.
                 denominator = Math.Sqrt(total);
+                // A document whose weights are all zero keeps them, instead of dividing by zero.
+                if (denominator == 0)
+                    continue;
 
                 foreach (DocumentTerm dt in doc.Keywords)
                 {

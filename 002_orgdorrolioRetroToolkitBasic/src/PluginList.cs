@@ -43,7 +43,8 @@ namespace org.dorrolio.RetroToolkit.Basic
                     {
                         // Interfaces are matched by full name, so a same-named interface from
                         // another assembly also matches.
-                        if (type.GetInterface(typeof(T).FullName) != null)
+                        // Interfaces and abstract classes that match cannot be created, and are passed over.
+                        if (!type.IsAbstract && type.GetInterface(typeof(T).FullName) != null)
                         {
                             pluginObjects.Add((T)Activator.CreateInstance(type));
                         }
@@ -65,7 +66,7 @@ namespace org.dorrolio.RetroToolkit.Basic
                     Assembly assembly = Assembly.LoadFrom(file);
                     foreach (Type type in assembly.GetTypes())
                     {
-                        if (type.GetInterface(pluginType.FullName) != null)
+                        if (!type.IsAbstract && type.GetInterface(pluginType.FullName) != null)
                         {
                             // Matching types that do not implement IPlugin make this cast throw.
                             pluginObjects.Add((IPlugin)Activator.CreateInstance(type));

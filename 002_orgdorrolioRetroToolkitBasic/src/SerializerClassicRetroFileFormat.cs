@@ -114,7 +114,8 @@ namespace org.dorrolio.RetroToolkit.Basic
 			{
 				// write the links
 				writer.Write("<high id=\"");
-				writer.Write(doc.ID);
+				// IDs come from file names, so characters such as & and < are escaped.
+				writer.Write(System.Security.SecurityElement.Escape(doc.ID));
 				writer.Write("\" freeze=\"");
 				writer.Write(doc.Status);
 				writer.WriteLine("\">");
@@ -124,7 +125,7 @@ namespace org.dorrolio.RetroToolkit.Basic
 					foreach (CandidateLink link in doc.CandidateLinks)
 					{
 						writer.Write("<low id=\"");
-						writer.Write(link.LowLevelDoc.ID);
+						writer.Write(System.Security.SecurityElement.Escape(link.LowLevelDoc.ID));
 						writer.Write("\"><weight change=\"");
 						// "AutoLink" is written as "Link", so on reload an automatic link comes
 						// back with the "Link" status.
@@ -221,21 +222,25 @@ namespace org.dorrolio.RetroToolkit.Basic
 					// Each line must hold "id,description". The id is everything before the first
 					// comma, and the rest of the line is the description, commas included.
 					int index = current.IndexOf(',');
+					// A blank line, or one with no comma, holds no requirement and is passed over.
+					if (index < 0)
+					{
+						current = fileIn.ReadLine();
+						continue;
+					}
 					string id = current.Substring(0, index);
 					int readLength = current.Length - (index + 1);
 					string description = current.Substring(index + 1, readLength);
 					// deal with quoted fields
-					description = description.Replace("\"\"", "\"");
 					if (description.StartsWith("\""))
 					{
 						// A quoted description keeps taking the following lines, joined with "\n",
-						// until the text ends in a quote.
-						for (int i = description.Length - 1;
-							!(description[i] == '"' && (description[i] != '"' || description[i - 1] != '"'));
-							i = description.Length - 1)
+						// until its quotes pair up, so that its closing quote has been read, or the file ends.
+						for (int i = description.Split('"').Length;
+							i % 2 == 0 && !fileIn.EndOfStream;
+							i = description.Split('"').Length)
 						{
 							string add = fileIn.ReadLine();
-							add = add.Replace("\"\"", "\"");
 							description += "\n";
 							description += add;
 						}
@@ -246,6 +251,8 @@ namespace org.dorrolio.RetroToolkit.Basic
 						description = description.Substring(1, description.Length - 1);
 						description = description.Remove(description.Length - 1);
 					}
+					// A doubled quote inside is one quote.
+					description = description.Replace("\"\"", "\"");
 
 					Document reqRec = new Document();
 					reqRec.Type = DocumentType.High;
@@ -301,19 +308,22 @@ namespace org.dorrolio.RetroToolkit.Basic
 				while (current != null)
 				{
 					int index = current.IndexOf(',');
+					if (index < 0)
+					{
+						current = fileIn.ReadLine();
+						continue;
+					}
 					string id = current.Substring(0, index);
 					int readLength = current.Length - (index + 1);
 					string description = current.Substring(index + 1, readLength);
 					// deal with quoted fields
-					description = description.Replace("\"\"", "\"");
 					if (description.StartsWith("\""))
 					{
-						for (int i = description.Length - 1;
-							!(description[i] == '"' && (description[i] != '"' || description[i - 1] != '"'));
-							i = description.Length - 1)
+						for (int i = description.Split('"').Length;
+							i % 2 == 0 && !fileIn.EndOfStream;
+							i = description.Split('"').Length)
 						{
 							string add = fileIn.ReadLine();
-							add = add.Replace("\"\"", "\"");
 							description += "\n";
 							description += add;
 						}
@@ -323,6 +333,7 @@ namespace org.dorrolio.RetroToolkit.Basic
 						description = description.Substring(1, description.Length - 1);
 						description = description.Remove(description.Length - 1);
 					}
+					description = description.Replace("\"\"", "\"");
 
 					Document reqRec = new Document();
 					reqRec.Type = DocumentType.Low;
@@ -346,8 +357,10 @@ namespace org.dorrolio.RetroToolkit.Basic
 					if (lowFileArray[i].EndsWith(".java"))
 					{
 						// Each Java file gets its own temporary XML output, which is deleted in
-						// the finally block even if parsing fails.
-						string exeOutput = Path.GetTempFileName().Replace(".tmp", ".xml");
+						// the finally block even if parsing fails, with the empty file that
+						// reserved its name.
+						string tempFile = Path.GetTempFileName();
+						string exeOutput = tempFile.Replace(".tmp", ".xml");
 						System.Diagnostics.Process process = new System.Diagnostics.Process();
 						process.EnableRaisingEvents = false;
 						process.StartInfo.WindowStyle = System.Diagnostics.ProcessWindowStyle.Hidden;
@@ -440,6 +453,8 @@ namespace org.dorrolio.RetroToolkit.Basic
 						finally
 						{
 							File.Delete(exeOutput);
+							File.Delete(tempFile);
+							process.Dispose();
 						}
 					}
 					else
@@ -529,16 +544,20 @@ namespace org.dorrolio.RetroToolkit.Basic
 							if (xmlReader.Name.Equals("high"))
 							{
 								highID = xmlReader["id"];
-								// Every ID in the file must exist among the loaded documents. A
-								// missing ID makes FindByID return null.
-								doc.HighLevelRequirements.FindByID(highID).Status = xmlReader["freeze"];
+								// An ID that is no longer among the loaded documents, renamed or
+								// removed since the save, is passed over with its links.
+								if (doc.HighLevelRequirements.FindByID(highID) != null)
+									doc.HighLevelRequirements.FindByID(highID).Status = xmlReader["freeze"];
 							}
 							else if (xmlReader.Name.Equals("low"))
 							{
 								CandidateLink link = new CandidateLink();
 								link.HighLevelDoc = doc.HighLevelRequirements.FindByID(highID);
 								link.LowLevelDoc = doc.LowLevelRequirements.FindByID(xmlReader["id"]);
-								link.HighLevelDoc.CandidateLinks.Add(link);
+								// A link to a missing document still takes the weight that follows,
+								// but is not kept.
+								if (link.HighLevelDoc != null && link.LowLevelDoc != null)
+									link.HighLevelDoc.CandidateLinks.Add(link);
 								lastLowLinks.Add(link);
 							}
 							else if (xmlReader.Name.Equals("weight"))
@@ -659,9 +678,9 @@ namespace org.dorrolio.RetroToolkit.Basic
 				}
 
 
-				// The links file is written in ASCII with a 2 MB buffer. Characters outside ASCII
-				// in IDs become '?'.
-				using (StreamWriter writer = new StreamWriter(File.Create(RTMFileName), new ASCIIEncoding(), 2097152))
+				// The links file is written in UTF-8, the XML default, with a 2 MB buffer, so IDs
+				// outside ASCII come back as they were.
+				using (StreamWriter writer = new StreamWriter(File.Create(RTMFileName), new UTF8Encoding(false), 2097152))
 				{
 					WriteRequirementsXMLTo(doc.HighLevelRequirements, writer);
 				}
@@ -711,6 +730,9 @@ namespace org.dorrolio.RetroToolkit.Basic
 		public void reloadDocument(RetroDocument doc, ArrayList highLevelIDs)
 		{
 			LoadProjectFile(doc);
+			// The saved links replace those in memory, so none is held twice.
+			foreach (IDocument highDoc in doc.HighLevelRequirements)
+				highDoc.CandidateLinks.Clear();
 			LoadRTM(doc, RTMFileName, highLevelIDs);
 			LoadKeywords(doc);
 			saveDocument(doc);

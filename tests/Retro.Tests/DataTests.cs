@@ -95,8 +95,11 @@ namespace org.dorrolio.Retro.Tests
             Assert.Null(keywords.FindByTerm("delta"));
             keywords.SortByVocabulary();
             Assert.Equal(new[] { "alpha", "beta", "gamma" }, keywords.Select(k => k.Term.Text));
-            keywords.RemoveTerm(new Term("beta"));
+            // Every entry with the term's text goes, two side by side included, and the removal is reported.
+            keywords.Insert(1, new DocumentTerm(new Term("beta")));
+            Assert.True(keywords.RemoveTerm(new Term("beta")));
             Assert.Equal(new[] { "alpha", "gamma" }, keywords.Select(k => k.Term.Text));
+            Assert.False(keywords.RemoveTerm(new Term("beta")));
 
             DocumentCollection docs = new DocumentCollection { new Document { ID = "A" } };
             ((IDocumentCollection)docs).AddRange(new[] { new Document { ID = "B" } });

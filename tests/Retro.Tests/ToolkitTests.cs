@@ -55,7 +55,12 @@ namespace org.dorrolio.Retro.Tests
         {
             string folder = Path.Combine(Fixtures.Folder(), "beta");
             Directory.CreateDirectory(folder);
-            RetroDocument doc = Fixtures.Project(Fixtures.High(), Fixtures.Low());
+            // IDs with a character XML escapes and one outside ASCII.
+            string low = Fixtures.Low();
+            File.WriteAllText(Path.Combine(low, "Billing&Report"), "Monthly billing report.");
+            File.WriteAllText(Path.Combine(low, "Größe"), "Report size of the monthly billing.");
+            File.WriteAllText(Path.Combine(low, "Printer"), "Sends the monthly report to the printer.");
+            RetroDocument doc = Fixtures.Project(Fixtures.High(), low);
             doc.TraceItems(null);
             IDocument req2 = doc.HighLevelRequirements.FindByID("REQ2");
             req2.Status = "Partially Satisfied";
@@ -66,6 +71,9 @@ namespace org.dorrolio.Retro.Tests
             saver.ProjectFileName = Path.Combine(folder, "project.txt");
             saver.saveDocument(doc);
 
+            // Elements removed since the save drop their links, and the rest load.
+            File.Delete(Path.Combine(folder, "high", "REQ1"));
+            File.Delete(Path.Combine(folder, "low", "Printer"));
             RetroDocument loaded = Fixtures.Project(Fixtures.High(), Fixtures.Low());
             new SerializerClassicRetroFileFormat().LoadFromFile(saver.ProjectFileName, loaded);
 
@@ -77,11 +85,16 @@ namespace org.dorrolio.Retro.Tests
             Assert.Equal("Link", loadedBilling.LinkStatus);
             Assert.Equal(billing.Weight, loadedBilling.Weight, 10);
             Assert.Equal(RetroDocument.DocMode.multilevel, loaded.Mode);
+            Assert.Equal(req2.CandidateLinks.Count - 1, loadedReq2.CandidateLinks.Count);
+            Assert.NotNull(loadedReq2.CandidateLinks.FindByLowLevelID("Billing&Report"));
+            Assert.NotNull(loadedReq2.CandidateLinks.FindByLowLevelID("Größe"));
 
             // reloadDocument puts the saved status back over the one in memory.
             req2.Status = "Postponed";
+            int links = req2.CandidateLinks.Count;
             saver.reloadDocument(doc, new System.Collections.ArrayList());
             Assert.Equal("Partially Satisfied", req2.Status);
+            Assert.Equal(links, req2.CandidateLinks.Count);
         }
 
         [Fact]
@@ -103,14 +116,19 @@ namespace org.dorrolio.Retro.Tests
         [Fact]
         public void CsvFolderLoadsOneRequirementPerRowWithQuotedLinesJoined()
         {
-            string high = Fixtures.Folder("reqs.csv",
-                "id,description\nR1,\"Encrypt, then store\nthe \"\"secret\"\" key\"\nR2,Print the report\n");
+            // An empty quoted description, one ending in a doubled quote, and a blank last line.
+            string csv = "id,description\nR1,\"Encrypt, then store\nthe \"\"secret\"\" key\"\nR2,Print the report\nR3,\"\"\nR4,\"Say \"\"done\"\"\"\n\n";
 
-            RetroDocument doc = Fixtures.Project(high, Fixtures.Low());
+            RetroDocument doc = Fixtures.Project(Fixtures.Folder("reqs.csv", csv), Fixtures.Folder("parts.csv", csv));
 
-            Assert.Equal(2, doc.HighLevelRequirements.Count);
-            Assert.Equal("Encrypt, then store\nthe \"secret\" key", doc.HighLevelRequirements.FindByID("R1").Description);
-            Assert.Equal("Print the report", doc.HighLevelRequirements.FindByID("R2").Description);
+            foreach (IDocumentCollection level in new[] { doc.HighLevelRequirements, doc.LowLevelRequirements })
+            {
+                Assert.Equal(4, level.Count);
+                Assert.Equal("Encrypt, then store\nthe \"secret\" key", level.FindByID("R1").Description);
+                Assert.Equal("Print the report", level.FindByID("R2").Description);
+                Assert.Equal("", level.FindByID("R3").Description);
+                Assert.Equal("Say \"done\"", level.FindByID("R4").Description);
+            }
         }
 
         [Fact]
@@ -126,9 +144,12 @@ namespace org.dorrolio.Retro.Tests
                 "}\n");
             string high = Fixtures.Folder("ENERGY", "Report the reading in kilowatt hours.");
 
+            int tempFiles = Directory.GetFiles(Path.GetTempPath()).Length;
             RetroDocument doc = Fixtures.Project(high, low);
             doc.TraceItems(null);
 
+            // The converter's temporary files are all gone.
+            Assert.Equal(tempFiles, Directory.GetFiles(Path.GetTempPath()).Length);
             Assert.Equal(new[] { "Meter.Meter", "Meter.methodOne", "Meter.methodTwo" }, doc.LowLevelRequirements.Select(d => d.ID).OrderBy(id => id));
             string one = doc.LowLevelRequirements.FindByID("Meter.methodOne").Description;
             Assert.Contains("Converts the reading into kilowatt hours.", one);
@@ -188,6 +209,8 @@ namespace org.dorrolio.Retro.Tests
             PluginList<IPlugin> filters = PluginList<IResultFilter>.GetPlugins(typeof(IResultFilter));
             Assert.Equal(11, filters.Count);
             Assert.IsType<ResultFilterTopNRankGlobal>(filters.Single(f => f.getPluginName().StartsWith("Top N Global")));
+            // Asked for every plug-in, the interfaces deriving from IPlugin are passed over, not created.
+            Assert.Contains(PluginList<IPlugin>.GetPlugins(), p => p is ResultFilterTopNRankGlobal);
         }
         [Fact]
         public void BooleanExpressionMatchesWordsByAndOrNotAndParentheses()

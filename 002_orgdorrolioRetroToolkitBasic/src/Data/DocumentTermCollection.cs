@@ -38,7 +38,9 @@ namespace org.dorrolio.RetroToolkit.Basic.Data
         // Terms are compared by text, not by reference, so any term with equal text is removed.
         if (this[i].Term.Text == term.Text)
         {
-          this.RemoveAt(i);
+          // The index steps back so the entry moved into this place is looked at too.
+          this.RemoveAt(i--);
+          result = true;
         }
       }
       return result;
