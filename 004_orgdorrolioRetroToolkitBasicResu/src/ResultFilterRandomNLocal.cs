@@ -49,21 +49,18 @@ namespace org.dorrolio.RetroToolkit.Basic.ResultFilters
         {
             // Integer division divides N across high documents, plus one so a small N still gives
             // each document a slot. Example: N of 10 over 4 documents gives 3 each. An empty high
-            // set divides by zero.
-            int avgTopN = (RandomN / highDocs.Count) + 1;
-            // Count carries across documents to cap the global total, and its negative start lets
-            // that total run past N before the cap applies.
-            int count = -228;
+            // set has nothing to divide.
+            int avgTopN = (RandomN / Math.Max(highDocs.Count, 1)) + 1;
+            // Count carries across documents to cap the global total at N.
+            int count = 0;
             Document doc;
-            Random rand;
+            // One generator serves every document, so their draws are independent.
+            Random rand = new Random();
             foreach (Document highDoc in highDocs)
             {
                 doc = highDoc;
                 if (doc.CandidateLinks.Count > 0)
                 {
-                    // A fresh Random per document is seeded from the clock, so documents handled
-                    // in quick succession can draw the same sequence.
-                    rand = new Random();
                     foreach (CandidateLink cl in doc.CandidateLinks)
                     {
                         // Every link, whatever its status, gets a random weight that replaces its
@@ -79,8 +76,8 @@ namespace org.dorrolio.RetroToolkit.Basic.ResultFilters
                         {
                             count++;
                             // The cut comes at the per-document share or when the running total
-                            // reaches N, whichever comes first.
-                            if (numLinks++ >= avgTopN || count >= RandomN)
+                            // passes N, whichever comes first.
+                            if (numLinks++ >= avgTopN || count > RandomN)
                             {
                                 topPoint = i;
                                 break;
