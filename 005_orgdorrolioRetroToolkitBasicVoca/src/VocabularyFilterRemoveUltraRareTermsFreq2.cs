@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using org.dorrolio.RetroToolkit.Basic.Data;
 using org.dorrolio.RetroToolkit.Data;
 
@@ -34,13 +35,17 @@ namespace org.dorrolio.RetroToolkit.Basic.VocabularyFilters {
             // can be removed inside it.
             foreach (Term t in terms) {
                 if (t.Frequency <= Cutoff) {
-                    foreach (Document doc2 in doc.HighLevelRequirements) {
-                        doc2.Keywords.RemoveTerm(t);
-                    }
+                    // With low-level-only trimming, the high-level requirements keep the term, and
+                    // so does the vocabulary while one of them holds it.
+                    if (!_trimLowLevelOnly)
+                        foreach (Document doc2 in doc.HighLevelRequirements) {
+                            doc2.Keywords.RemoveTerm(t);
+                        }
                     foreach (Document doc2 in doc.LowLevelRequirements) {
                         doc2.Keywords.RemoveTerm(t);
                     }
-                    doc.Vocabulary.Remove(t.Text);
+                    if (!_trimLowLevelOnly || !doc.HighLevelRequirements.Any(d => d.Keywords.FindByTerm(t) != null))
+                        doc.Vocabulary.Remove(t.Text);
                 }
             }
             terms.Clear();
