@@ -33,8 +33,8 @@ namespace org.dorrolio.RetroToolkit.VectorSpace
                     IDocumentTerm docTerm = doc.Keywords[i];
                     if (docTerm.Weight < _minWeightCutoff)
                     {
-                        // Subtracting the frequency from itself sets it to zero.
-                        docTerm.Term.Frequency -= docTerm.Term.Frequency;
+                        // The term loses this document's occurrences from its total.
+                        docTerm.Term.Frequency -= docTerm.Frequency;
                         docTerm.Term.DocNumber -= 1;
                         doc.Keywords.RemoveAt(i);
                     }

@@ -131,7 +131,8 @@ namespace org.dorrolio.Retro.Tests
 
             Assert.Null(doc.Keywords.FindByTerm("a"));
             Assert.NotNull(doc.Keywords.FindByTerm("b"));
-            Assert.Equal(0, a.Frequency);
+            // a loses the occurrence of this document, not those of the others.
+            Assert.Equal(2, a.Frequency);
             Assert.Equal(1, a.DocNumber);
         }
 
@@ -174,6 +175,8 @@ namespace org.dorrolio.Retro.Tests
             Assert.Equal(new[] { "alpha", "beta", "gamma" }, Remaining(new VocabularyFilterRemoveUltraRareTermsFreq(0.4)));
             // Frequency at or below 2.
             Assert.Equal(new[] { "alpha", "beta" }, Remaining(new VocabularyFilterRemoveUltraRareTermsFreq2(2)));
+            // Trimming the low level only, the high-level requirement keeps gamma.
+            Assert.Equal(new[] { "alpha", "beta", "gamma" }, Remaining(new VocabularyFilterRemoveUltraRareTermsFreq2(2, true)));
             // In over half the low-level requirements (alpha, beta, gamma), or a mean share over
             // the cutoff, taken after the terms before it went: delta's and epsilon's are then
             // 1/1 in one of 4 requirements = 0.25.
@@ -257,11 +260,13 @@ namespace org.dorrolio.Retro.Tests
             Assert.Contains("H1.L3", global);
             Assert.Contains("H2.L2", global);
 
-            // N = 2 over 2 requirements gives each 2 / 2 + 1 = 2 Default links.
+            // N = 2 over 2 requirements gives each at most 2 / 2 + 1 = 2 Default links, and no more
+            // than 2 in all: H1 takes both.
             string[] local = Left(new ResultFilterRandomNLocal(2));
-            Assert.Equal(6, local.Length);
+            Assert.Equal(4, local.Length);
             Assert.Contains("H1.L3", local);
             Assert.Contains("H2.L2", local);
+            new ResultFilterRandomNLocal(2).applyResultFilter(new DocumentCollection(), new DocumentCollection());
         }
     }
 }
