@@ -191,7 +191,7 @@ namespace org.dorrolio.Retro.UI
             this.colHighLevelID.HeaderText = "ID";
             this.colHighLevelID.ReadOnly = true;
             // 
-            // colSystem Requirement Status
+            // colHighLevelStatus
             // 
             this.colHighLevelStatus.DataPropertyName = "Status";
             this.colHighLevelStatus.HeaderText = "Status";
@@ -200,7 +200,7 @@ namespace org.dorrolio.Retro.UI
             this.colHighLevelStatus.Resizable = DataGridViewTriState.True;
             this.colHighLevelStatus.SortMode = DataGridViewColumnSortMode.Automatic;
             // 
-            // colDescription
+            // colHighLevelDescription
             // 
             this.colHighLevelDescription.DataPropertyName = "Description";
             this.colHighLevelDescription.HeaderText = "Description";

@@ -128,7 +128,7 @@ namespace org.dorrolio.Retro.UI
             this.colLowLevelID.HeaderText = "ID";
             this.colLowLevelID.ReadOnly = true;
             // 
-            // colSoftware Requirement Status
+            // colLowLevelStatus
             // 
             this.colLowLevelStatus.DataPropertyName = "LinkStatus";
             this.colLowLevelStatus.HeaderText = "Status";

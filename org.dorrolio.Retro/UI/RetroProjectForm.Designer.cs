@@ -19,7 +19,7 @@ namespace org.dorrolio.Retro.UI
 			this.menuStrip1 = new System.Windows.Forms.MenuStrip();
 			this.fileToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.toolStripSeparator3 = new System.Windows.Forms.ToolStripSeparator();
-			this.toolStripMenuItem2 = new System.Windows.Forms.ToolStripMenuItem();
+			this.saveToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.saveAsToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.closeToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.toolStripSeparator5 = new System.Windows.Forms.ToolStripSeparator();
@@ -38,7 +38,7 @@ namespace org.dorrolio.Retro.UI
 			this.tsSwitchMatches = new System.Windows.Forms.ToolStripMenuItem();
 			this.traceAllToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.traceCurrentToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-			this.toolStripMenuItem1 = new System.Windows.Forms.ToolStripSeparator();
+			this.toolStripSeparator7 = new System.Windows.Forms.ToolStripSeparator();
 			this.autolinkToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.toolStripMenuAutolink100 = new System.Windows.Forms.ToolStripMenuItem();
 			this.toolStripMenuAutolink90 = new System.Windows.Forms.ToolStripMenuItem();
@@ -84,7 +84,7 @@ namespace org.dorrolio.Retro.UI
 			// 
 			this.fileToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
 			this.toolStripSeparator3,
-			this.toolStripMenuItem2,
+			this.saveToolStripMenuItem,
 			this.saveAsToolStripMenuItem,
 			this.closeToolStripMenuItem,
 			this.toolStripSeparator5,
@@ -104,17 +104,17 @@ namespace org.dorrolio.Retro.UI
 			this.toolStripSeparator3.Name = "toolStripSeparator3";
 			this.toolStripSeparator3.Size = new System.Drawing.Size(140, 6);
 			// 
-			// toolStripMenuItem2
+			// saveToolStripMenuItem
 			// 
-			this.toolStripMenuItem2.Image = ((System.Drawing.Image)(resources.GetObject("toolStripMenuItem2.Image")));
-			this.toolStripMenuItem2.ImageTransparentColor = System.Drawing.Color.Black;
-			this.toolStripMenuItem2.MergeAction = System.Windows.Forms.MergeAction.Insert;
-			this.toolStripMenuItem2.MergeIndex = 4;
-			this.toolStripMenuItem2.Name = "toolStripMenuItem2";
-			this.toolStripMenuItem2.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.S)));
-			this.toolStripMenuItem2.Size = new System.Drawing.Size(143, 22);
-			this.toolStripMenuItem2.Text = "&Save";
-			this.toolStripMenuItem2.Click += new System.EventHandler(this.saveAction);
+			this.saveToolStripMenuItem.Image = ((System.Drawing.Image)(resources.GetObject("saveToolStripMenuItem.Image")));
+			this.saveToolStripMenuItem.ImageTransparentColor = System.Drawing.Color.Black;
+			this.saveToolStripMenuItem.MergeAction = System.Windows.Forms.MergeAction.Insert;
+			this.saveToolStripMenuItem.MergeIndex = 4;
+			this.saveToolStripMenuItem.Name = "saveToolStripMenuItem";
+			this.saveToolStripMenuItem.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.S)));
+			this.saveToolStripMenuItem.Size = new System.Drawing.Size(143, 22);
+			this.saveToolStripMenuItem.Text = "&Save";
+			this.saveToolStripMenuItem.Click += new System.EventHandler(this.saveAction);
 			// 
 			// saveAsToolStripMenuItem
 			// 
@@ -246,7 +246,7 @@ namespace org.dorrolio.Retro.UI
 			this.tsSwitchMatches,
 			this.traceAllToolStripMenuItem,
 			this.traceCurrentToolStripMenuItem,
-			this.toolStripMenuItem1,
+			this.toolStripSeparator7,
 			this.autolinkToolStripMenuItem,
 			this.toolStripSeparator4,
 			this.showXMLToolStripMenuItem,
@@ -289,10 +289,10 @@ namespace org.dorrolio.Retro.UI
 			this.traceCurrentToolStripMenuItem.Text = "Trace &Selection";
 			this.traceCurrentToolStripMenuItem.Click += new System.EventHandler(this.traceSelectionAction);
 			// 
-			// toolStripMenuItem1
+			// toolStripSeparator7
 			// 
-			this.toolStripMenuItem1.Name = "toolStripMenuItem1";
-			this.toolStripMenuItem1.Size = new System.Drawing.Size(207, 6);
+			this.toolStripSeparator7.Name = "toolStripSeparator7";
+			this.toolStripSeparator7.Size = new System.Drawing.Size(207, 6);
 			// 
 			// autolinkToolStripMenuItem
 			// 
@@ -617,11 +617,11 @@ namespace org.dorrolio.Retro.UI
 		private System.Windows.Forms.ToolStrip toolStrip;
 		private System.Windows.Forms.ToolStripMenuItem actionsToolStripMenuItem;
 		private System.Windows.Forms.ToolStripMenuItem traceAllToolStripMenuItem;
-		private System.Windows.Forms.ToolStripSeparator toolStripMenuItem1;
+		private System.Windows.Forms.ToolStripSeparator toolStripSeparator7;
 		private System.Windows.Forms.ToolStripMenuItem showXMLToolStripMenuItem;
 		private System.Windows.Forms.ToolStripMenuItem generateReportsToolStripMenuItem;
 		private System.Windows.Forms.ToolStripMenuItem fileToolStripMenuItem;
-		private System.Windows.Forms.ToolStripMenuItem toolStripMenuItem2;
+		private System.Windows.Forms.ToolStripMenuItem saveToolStripMenuItem;
 		private System.Windows.Forms.ToolStripMenuItem saveAsToolStripMenuItem;
 		private System.Windows.Forms.ToolStripSeparator toolStripSeparator3;
 		private System.Windows.Forms.ToolStripMenuItem printToolStripMenuItem;

@@ -41,12 +41,12 @@ namespace org.dorrolio.Retro.UI
             this.tbOutput.Size = new System.Drawing.Size(585, 384);
             this.tbOutput.TabIndex = 13;
             this.tbOutput.Text = "";
-            // ShowXMLDialog
+            // ShowTextDialog
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(599, 430);
             this.Controls.Add(this.tbOutput);
-            this.Name = "ShowXMLDialog";
+            this.Name = "ShowTextDialog";
             this.Controls.SetChildIndex(this.tbOutput, 0);
             this.Controls.SetChildIndex(this.cbOk, 0);
             this.Controls.SetChildIndex(this.cbCancel, 0);
