@@ -19,7 +19,7 @@ namespace org.dorrolio.Retro.UI
         /// Both symbols are drawn in the symbol font set below, so their printed shape comes from
         /// that font, not the letter.
         /// </summary>
-        private static string acceptSymbol = 'P'.ToString();
+        private static string acceptSymbol = "P";
         private static string rejectSymbol = "X";
 
         public RetroDocument Project
@@ -75,36 +75,36 @@ namespace org.dorrolio.Retro.UI
                 height += fnt.Height + 4;
             }
             Rectangle exSize = e.MarginBounds;
-            // The number of columns that fit, despite its name. With a margin width of 650, header
-            // width 80 and a 22-unit cell, (650-80-8)/22 gives 25 columns.
-            int row = (int)((exSize.Width - width - 8) / (fnt.Height + 4));
+            // The number of columns that fit. With a margin width of 650, header width 80 and a
+            // 22-unit cell, (650-80-8)/22 gives 25 columns.
+            int columns = (int)((exSize.Width - width - 8) / (fnt.Height + 4));
             // Clamped to the columns still left in this row band.
-            row = Math.Min(row, Project.LowLevelRequirements.Count - startcol);
-            float l = row * (fnt.Height + 4) + 2;
+            columns = Math.Min(columns, Project.LowLevelRequirements.Count - startcol);
+            float columnsWidth = columns * (fnt.Height + 4) + 2;
 
             width += e.MarginBounds.Left;
             height -= 8;
             float yHPos = maxLow;
-            int c = 0;
+            int rows = 0;
 
             // Draw the Row Header
             for (i = startrow; i < Project.HighLevelRequirements.Count; i++)
             {
                 IDocument hld = Project.HighLevelRequirements[i];
-                c++;
+                rows++;
                 g.DrawString(hld.ID, fnt, Brushes.Black, e.MarginBounds.Left, yHPos, new StringFormat(StringFormatFlags.NoClip));
                 yHPos += rowHeight;
                 if (yHPos > maxLow + height)        // Have more rows then page can handle force new page
                     break;
-                g.DrawLine(Pens.Black, e.MarginBounds.Left, yHPos - 2, width + l, yHPos - 2);
+                g.DrawLine(Pens.Black, e.MarginBounds.Left, yHPos - 2, width + columnsWidth, yHPos - 2);
             }
             // Box around row set
-            g.DrawRectangle(Pens.Black, e.MarginBounds.Left, maxLow - 2, width - e.MarginBounds.Left + l, yHPos - maxLow - 2);
+            g.DrawRectangle(Pens.Black, e.MarginBounds.Left, maxLow - 2, width - e.MarginBounds.Left + columnsWidth, yHPos - maxLow - 2);
 
             float xHPos = width + 2;
 
             // Draw the column headers
-            for (i = startcol; i < Project.LowLevelRequirements.Count && i < startcol + row; i++)
+            for (i = startcol; i < Project.LowLevelRequirements.Count && i < startcol + columns; i++)
             {
                 // draw vertical line
                 g.DrawLine(Pens.Black, xHPos - 2, e.MarginBounds.Top, xHPos - 2, (maxLow + height + 4));
@@ -112,23 +112,22 @@ namespace org.dorrolio.Retro.UI
                 IDocument lld = Project.LowLevelRequirements[i];
                 string st = lld.ID;
                 g.DrawString(st, fnt, Brushes.Black, xHPos, e.MarginBounds.Top, new StringFormat(StringFormatFlags.DirectionVertical));
-                SizeF sz = g.MeasureString(st, fnt);
                 if (xHPos > e.MarginBounds.Right)
                     break;
                 xHPos += rowHeight;
             }
             // Box around column set
-            g.DrawRectangle(Pens.Black, width, e.MarginBounds.Top, l, maxLow - e.MarginBounds.Top + height + 4);
+            g.DrawRectangle(Pens.Black, width, e.MarginBounds.Top, columnsWidth, maxLow - e.MarginBounds.Top + height + 4);
 
             // Each font made for the page is disposed when it is no longer drawn with.
             fnt.Dispose();
             using (Font symbols = new Font("Wingdings 2", 14, GraphicsUnit.Point))
                 fnt = new Font(symbols, FontStyle.Bold);
 
-            for (i = startcol; i < Project.LowLevelRequirements.Count && i < startcol + row; i++)
+            for (i = startcol; i < Project.LowLevelRequirements.Count && i < startcol + columns; i++)
             {
-                // Only the c rows whose headers were drawn on this page get cells.
-                for (int j = startrow; j < Project.HighLevelRequirements.Count && j - startrow < c; j++)
+                // Only the rows whose headers were drawn on this page get cells.
+                for (int j = startrow; j < Project.HighLevelRequirements.Count && j - startrow < rows; j++)
                 {
                     ICandidateLink cl = Project.HighLevelRequirements[j].CandidateLinks.FindByHighLevelDocLowLevelDoc(Project.HighLevelRequirements[j],Project.LowLevelRequirements[i]);
                     if (cl != null)
@@ -145,11 +144,11 @@ namespace org.dorrolio.Retro.UI
             fnt.Dispose();
             // Pages run across all column bands of a row band before moving down. With 30
             // low-level items and 25 columns per page, page 1 prints columns 0-24 and page 2
-            // prints 25-29. Then startrow advances by c and startcol returns to 0.
-            startcol += row;
+            // prints 25-29. Then startrow advances by rows and startcol returns to 0.
+            startcol += columns;
             if (startcol >= Project.LowLevelRequirements.Count)
             {
-                startrow += c;
+                startrow += rows;
                 startcol = 0;
             }
             if (startcol == 0)
