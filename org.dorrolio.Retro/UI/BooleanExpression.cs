@@ -8,12 +8,11 @@ namespace org.dorrolio.Retro.UI
     {
         public static bool IsMatch(string text, string sExpression)
         {
-            string InFixExpr = "";
             // Convert the Expression to a PostFix expression
-            InFixExpr = ConvertToPostFix(sExpression);
+            string postFixExpr = ConvertToPostFix(sExpression);
             // Terms contain no whitespace, so splitting the postfix string on whitespace recovers
             // the tokens.
-            string[] exprArray = InFixExpr.Split(null);
+            string[] exprArray = postFixExpr.Split(null);
             Stack<Boolean> evaluationStack = new Stack<Boolean>();
 
             Boolean A, B;
@@ -79,7 +78,6 @@ namespace org.dorrolio.Retro.UI
             string tmpToken;
 
             string[] exprTok = expr.Split(null);
-            exprArr.Clear();
             foreach (string t in exprTok)
             {
                 string tok = t;
