@@ -181,7 +181,7 @@ namespace org.dorrolio.Retro.UI
             // Every term must appear in the description, ignoring case. Splitting "a,b_c" gives
             // "a", "b" and "c"; an empty filter gives one empty term, which matches every row.
             foreach (string str in filter.Split(' ', ',', '_'))
-              if (!cellStr.ToString().ToLower().Contains(str.ToLower()))
+              if (!cellStr.ToLower().Contains(str.ToLower()))
               {
                 vis = false; break;
               }

@@ -87,34 +87,34 @@ namespace org.dorrolio.Retro.UI
                     {
                         dialog.DocumentModel = doc.Keywords;
                         
-                        foreach (IDocumentTerm term1 in doc.Keywords)
-                            if (!enabledKeywords.ContainsKey(term1.Term.Text))
-                                enabledKeywords.Add(term1.Term.Text, term1.Enabled);
+                        foreach (IDocumentTerm term in doc.Keywords)
+                            if (!enabledKeywords.ContainsKey(term.Term.Text))
+                                enabledKeywords.Add(term.Term.Text, term.Enabled);
                     }
                     
 
                     dialog.ShowDialog();
 
                     if (doc.Keywords != null)
-                        foreach (IDocumentTerm term2 in dialog.DocumentModel)
+                        foreach (IDocumentTerm term in dialog.DocumentModel)
                         {
-                            if (!enabledKeywords.ContainsKey(term2.Term.Text))
-                                ActionLogger.Write((Requirements.Rows[e.RowIndex].DataBoundItem as Document).ID + ",Keyword: '" + term2.Term.Text + "' added");
+                            if (!enabledKeywords.ContainsKey(term.Term.Text))
+                                ActionLogger.Write((Requirements.Rows[e.RowIndex].DataBoundItem as Document).ID + ",Keyword: '" + term.Term.Text + "' added");
                             else
                             {
-                                if (term2.Enabled.Equals(enabledKeywords[term2.Term.Text]).Equals(false))
+                                if (term.Enabled.Equals(enabledKeywords[term.Term.Text]).Equals(false))
                                 {
-                                    if (term2.Enabled.Equals(false) == true)
-                                        ActionLogger.Write((Requirements.Rows[e.RowIndex].DataBoundItem as Document).ID + ",Keyword: '" + term2.Term.Text + "' unchecked");
-                                    else if (term2.Enabled.Equals(true) == true)
-                                        ActionLogger.Write((Requirements.Rows[e.RowIndex].DataBoundItem as Document).ID + ",Keyword: '" + term2.Term.Text + "' checked");
+                                    if (term.Enabled.Equals(false) == true)
+                                        ActionLogger.Write((Requirements.Rows[e.RowIndex].DataBoundItem as Document).ID + ",Keyword: '" + term.Term.Text + "' unchecked");
+                                    else if (term.Enabled.Equals(true) == true)
+                                        ActionLogger.Write((Requirements.Rows[e.RowIndex].DataBoundItem as Document).ID + ",Keyword: '" + term.Term.Text + "' checked");
                                 }
                             }
                         }
                     dialog.Dispose();
                 }
                 else if (Requirements[e.ColumnIndex, e.RowIndex].EditType != null && 
-                         Requirements[e.ColumnIndex, e.RowIndex].EditType.Name.ToString().Equals("DataGridViewComboBoxEditingControl"))
+                         Requirements[e.ColumnIndex, e.RowIndex].EditType.Name.Equals("DataGridViewComboBoxEditingControl"))
                 {
                     // Starts editing right away and opens the drop-down, so one click is enough to
                     // pick a status.

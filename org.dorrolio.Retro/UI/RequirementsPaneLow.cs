@@ -254,7 +254,7 @@ namespace org.dorrolio.Retro.UI
         /// Switches between (unfiltered) list and recommendation mode when the tab selection changes
         /// </summary>
         /// <param name="sender">ignored</param>
-        /// <param name="e">Tab control e.TabPage should indicate whether "Browse" (TabLowerLevel) or "Filter" (TabLowLevel) mode</param>
+        /// <param name="e">Tab control e.TabPage should indicate whether "Browse" (tabAll) or "Filter" (tabRecommendation) mode</param>
         void tabFilters_Selected(object sender, TabControlEventArgs e)
         {
             // Ensure the requriement data set is the correct project, and that this panel is now visible
@@ -487,38 +487,38 @@ namespace org.dorrolio.Retro.UI
                     // The first enabled state seen for each term text is saved, so the log can
                     // compare before and after the dialog. A duplicate term text keeps its first
                     // state.
-                    foreach (IDocumentTerm term1 in dialog.DocumentModel)
-                            if (!enabledKeywords.ContainsKey(term1.Term.Text))
-                                enabledKeywords.Add(term1.Term.Text, term1.Enabled);
+                    foreach (IDocumentTerm term in dialog.DocumentModel)
+                            if (!enabledKeywords.ContainsKey(term.Term.Text))
+                                enabledKeywords.Add(term.Term.Text, term.Enabled);
 
                     dialog.Project = this.Project;
                     dialog.ShowDialog();
 
                     if (dialog.DocumentModel != null)
-                        foreach (IDocumentTerm term2 in dialog.DocumentModel) {
+                        foreach (IDocumentTerm term in dialog.DocumentModel) {
                             // the ID of the row for the action log
                             string rowID = (rowBinding is DataRowView) ? (rowBinding as DataRowView)[0].ToString() : (rowBinding as ICandidateLink).ID;
 
                             // A term that was not there before the dialog is logged as added. A
                             // term whose enabled state changed is logged as checked or unchecked.
                             // Removed terms are not logged.
-                            if (!enabledKeywords.ContainsKey(term2.Term.Text))
-                                ActionLogger.Write(rowID + ",Keyword: '" + term2.Term.Text + "' added");
+                            if (!enabledKeywords.ContainsKey(term.Term.Text))
+                                ActionLogger.Write(rowID + ",Keyword: '" + term.Term.Text + "' added");
                             else
                             {
-                                if (term2.Enabled.Equals(enabledKeywords[term2.Term.Text]).Equals(false))
+                                if (term.Enabled.Equals(enabledKeywords[term.Term.Text]).Equals(false))
                                 {
-                                    if (term2.Enabled.Equals(false) == true)
-                                        ActionLogger.Write(rowID + ",Keyword: '" + term2.Term.Text + "' unchecked");
-                                    else if (term2.Enabled.Equals(true) == true)
-                                        ActionLogger.Write(rowID + ",Keyword: '" + term2.Term.Text + "' checked");
+                                    if (term.Enabled.Equals(false) == true)
+                                        ActionLogger.Write(rowID + ",Keyword: '" + term.Term.Text + "' unchecked");
+                                    else if (term.Enabled.Equals(true) == true)
+                                        ActionLogger.Write(rowID + ",Keyword: '" + term.Term.Text + "' checked");
                                 }
                             }
                         }
                     dialog.Dispose();
                 }
                 else if (Requirements[e.ColumnIndex, e.RowIndex].EditType != null &&
-                         Requirements[e.ColumnIndex, e.RowIndex].EditType.Name.ToString().Equals("DataGridViewComboBoxEditingControl"))
+                         Requirements[e.ColumnIndex, e.RowIndex].EditType.Name.Equals("DataGridViewComboBoxEditingControl"))
                 {
                     DataGridViewComboBoxCell cell = Requirements[e.ColumnIndex, e.RowIndex] as DataGridViewComboBoxCell;
                     // Clicking a combo cell starts editing and opens the drop-down straight away,
@@ -534,7 +534,7 @@ namespace org.dorrolio.Retro.UI
             {
                 // A click on a header row (RowIndex -1) is logged as a sort, except on the
                 // Keywords column, which is not sorted. The top-left cell (column -1) is not logged.
-                string sortedColumn = ((DataGridView)sender).Columns[e.ColumnIndex].Name.ToString();
+                string sortedColumn = ((DataGridView)sender).Columns[e.ColumnIndex].Name;
                 if (!sortedColumn.Equals(this.colKeywords.Name))
                     ActionLogger.Write(IDColumnName + ",Sort by " + sortedColumn);
 

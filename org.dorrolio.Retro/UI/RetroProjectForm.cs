@@ -66,13 +66,13 @@ namespace org.dorrolio.Retro.UI
 
 			if (dgv != null && dgv.SelectedRows.Count > 0 && dgv.SelectedRows[0].Visible)
 			{
-				DocumentCollection doc = new DocumentCollection();
-				doc.Add(dgv.SelectedRows[0].DataBoundItem as IDocument);
+				DocumentCollection docs = new DocumentCollection();
+				docs.Add(dgv.SelectedRows[0].DataBoundItem as IDocument);
                 if (Project != null)
                 {
 					// Only the selected high item is retraced before the low pane is filtered to
 					// it.
-					Project.TraceItems(doc);
+					Project.TraceItems(docs);
                 }
 				reqPaneLow.FilterByHighLevelDocument = (dgv.SelectedRows[0].DataBoundItem as IDocument);
             }
