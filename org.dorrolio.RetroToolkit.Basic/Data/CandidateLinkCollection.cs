@@ -110,8 +110,8 @@ namespace org.dorrolio.RetroToolkit.Basic.Data
             _sortProperty = property;
             _sortDirection = direction;
 
-            winforms01082005_CustomDataBinding2.PropertyComparer<ICandidateLink> pc =
-                new winforms01082005_CustomDataBinding2.PropertyComparer<ICandidateLink>(property, direction);
+            PropertyComparer<ICandidateLink> pc =
+                new PropertyComparer<ICandidateLink>(property, direction);
             base.Sort(pc);
 
             _isSorted = true;

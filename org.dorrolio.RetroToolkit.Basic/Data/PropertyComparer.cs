@@ -1,6 +1,6 @@
 using System;
 
-namespace winforms01082005_CustomDataBinding2 
+namespace org.dorrolio.RetroToolkit.Basic.Data
 {
     using System.ComponentModel;
     using System.Collections.Generic;
