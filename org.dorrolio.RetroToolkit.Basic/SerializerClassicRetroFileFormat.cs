@@ -372,9 +372,8 @@ namespace org.dorrolio.RetroToolkit.Basic
 						{
 							process.Start();
 							process.WaitForExit();
-							// The exit code is read but never checked. A failed run shows up as an
-							// exception from Load, which is not caught here.
-							int exitCode = process.ExitCode;
+							// The exit code is not checked. A failed run shows up as an exception
+							// from Load, which is not caught here.
 							XmlDocument xmlDoc = new XmlDocument();
 							// Setting the resolver to null keeps Load from fetching external DTDs
 							// or entities.
@@ -420,15 +419,15 @@ namespace org.dorrolio.RetroToolkit.Basic
 								sb.Append(Environment.NewLine);
 								foreach (XmlNode declNode in functNode.SelectNodes(".//src:decl/src:name", xnm))
 								{
-									string test = declNode.InnerText;
+									string declName = declNode.InnerText;
 									// Split identifiers are added as extra words inside a trailing
 									// comment. For example, "maxCount" adds "max Count" and
 									// "item_list" adds "item list". Names that do not change are
 									// skipped.
-									string test2 = System.Text.RegularExpressions.Regex.Replace(test, "([a-z])([A-Z])", "$1 $2").Replace("_", " ");
-									if (!test.Equals(test2))
+									string splitName = System.Text.RegularExpressions.Regex.Replace(declName, "([a-z])([A-Z])", "$1 $2").Replace("_", " ");
+									if (!declName.Equals(splitName))
 									{
-										sb.Append(test2);
+										sb.Append(splitName);
 										sb.Append(Environment.NewLine);
 									}
 								}
