@@ -35,8 +35,9 @@ namespace org.dorrolio.RetroToolkit.Basic
 				foreach(string token in tokenizeText(doc.Description))
 				{
 					string s = stemmer.stemTerm(token);
-                    // In Model file base, text documents only count tokens already in the
-                    // vocabulary; code documents, and any other file base, may add new terms.
+                    // With the Low_Level_Document_Only file base, high-level documents only count
+                    // tokens already in the vocabulary; low-level documents, and any other file
+                    // base, may add new terms.
                     if (vocabulary.ContainsKey(s) || doc.Type != DocumentType.High || _fileBase != DocFileBase.Low_Level_Document_Only)
 					{
                         if (!vocabulary.ContainsKey(s))
@@ -84,7 +85,7 @@ namespace org.dorrolio.RetroToolkit.Basic
 		#endregion
 
 
-		public static System.Collections.Generic.ICollection<string> tokenizeText(string text)
+		public static ICollection<string> tokenizeText(string text)
 		{
             // Lower-casing plus splitting on punctuation, whitespace and underscore; empty pieces
             // are dropped, so a blank description yields no tokens.

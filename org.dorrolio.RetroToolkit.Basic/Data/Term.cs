@@ -37,7 +37,7 @@ namespace org.dorrolio.RetroToolkit.Basic.Data
             set { _docNumber = value; }
         }
         /// <summary>
-        /// New terms default to the Model file base until the analyzer retags them.
+        /// New terms default to the Low_Level_Document_Only file base until the analyzer retags them.
         /// </summary>
         private DocFileBase _fileBase = DocFileBase.Low_Level_Document_Only;
 
