@@ -19,9 +19,9 @@ namespace org.dorrolio.RetroToolkit.Basic
             foreach (T t in this)
             {
                 // Every element must implement IPlugin or the cast throws.
-                IPlugin iplugin = (IPlugin)(object)t;
+                IPlugin iplugin = (IPlugin)t;
                 if (iplugin.getPluginID() == id)
-                    return (T)(object)iplugin;
+                    return (T)iplugin;
             }
             // Returns null for reference types when no plugin has the ID.
             return default(T);

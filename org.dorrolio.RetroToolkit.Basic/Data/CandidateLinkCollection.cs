@@ -39,9 +39,9 @@ namespace org.dorrolio.RetroToolkit.Basic.Data
         public void SortByWeight(bool decendingOrder)
         {
             if (decendingOrder)
-                Sort((IComparer<ICandidateLink>)WeightSorter);
+                Sort(WeightSorter);
             else
-                Sort((IComparer<ICandidateLink>)RankSorter);
+                Sort(RankSorter);
         }
         public ICandidateLink FindByLowLevelID(string lowLevelID)
         {
@@ -51,7 +51,7 @@ namespace org.dorrolio.RetroToolkit.Basic.Data
 
             foreach (CandidateLink link in this)
                 if (link.LowLevelDoc.ID == lowLevelID)
-                    return (ICandidateLink)link;
+                    return link;
             return null;
         }
 

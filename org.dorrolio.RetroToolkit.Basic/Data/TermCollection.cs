@@ -10,7 +10,7 @@ namespace org.dorrolio.RetroToolkit.Basic.Data
             int i = 0;
             // IDs follow the dictionary's ordinal key order, so terms are numbered 1, 2, 3...
             // alphabetically; adding a term later needs another call to keep the numbering dense.
-            foreach (KeyValuePair<string, global::org.dorrolio.RetroToolkit.Data.ITerm> kvp in this)
+            foreach (KeyValuePair<string, ITerm> kvp in this)
             {
                 kvp.Value.ID = ++i;
             }
