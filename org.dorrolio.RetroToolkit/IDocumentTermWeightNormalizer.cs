@@ -7,6 +7,6 @@ namespace org.dorrolio.RetroToolkit
     /// </summary>
     public interface IDocumentTermWeightNormalizer : IPlugin
     {
-        void normalizeTermWeights(IDocumentCollection highDocs);
+        void normalizeTermWeights(IDocumentCollection docs);
     }
 }

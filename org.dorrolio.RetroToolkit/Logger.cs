@@ -16,7 +16,7 @@ namespace org.dorrolio.RetroToolkit
             // The file name carries the creation time to the second, so two loggers started in the
             // same second share one path and the later one deletes the earlier file. With the
             // 12-hour "hh" format, morning and afternoon runs can also collide.
-            filePath = dirPath + "\\\\" + fileName + "-" + DateTime.Now.ToString("yy-MM-dd-hh-mm-ss").ToString() + ".csv";
+            filePath = dirPath + "\\\\" + fileName + "-" + DateTime.Now.ToString("yy-MM-dd-hh-mm-ss") + ".csv";
             if (File.Exists(filePath))
             {
                 File.Delete(filePath);
@@ -27,7 +27,7 @@ namespace org.dorrolio.RetroToolkit
         {
             // Each call opens, appends to and closes the file, so every row is on disk straight
             // away, at the cost of one file open per row.
-            File.AppendAllText(filePath,(DateTime.Now.ToString("HH:mm:ss").ToString()) +"," + line + Environment.NewLine);
+            File.AppendAllText(filePath, DateTime.Now.ToString("HH:mm:ss") + "," + line + Environment.NewLine);
         }
     }
 }

@@ -231,7 +231,7 @@ namespace org.dorrolio.RetroToolkit
         [Description("Mode in which Retro will run")]
         public DocMode Mode;
 
-        #endregion Public Members
+        #endregion Public properties
 
         #region Protected Members
 
@@ -373,7 +373,6 @@ namespace org.dorrolio.RetroToolkit
             clone._docNormalizer = _docNormalizer;
             // Shared by reference, unlike the result and vocabulary filter lists.
             clone._termFilters = _termFilters;
-            clone._serializer = _serializer;
 
             return clone;
         }
