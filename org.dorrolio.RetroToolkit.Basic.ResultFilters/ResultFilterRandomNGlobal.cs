@@ -43,8 +43,8 @@ namespace org.dorrolio.RetroToolkit.Basic.ResultFilters
         /// Implements resultfilter for Random N Global
         /// </summary>
         /// <param name="highDocs">High Docs</param>
-        /// <param name="LowDocs">Low Docs</param>
-        public void applyResultFilter(IDocumentCollection highDocs, IDocumentCollection LowDocs)
+        /// <param name="lowDocs">Low Docs</param>
+        public void applyResultFilter(IDocumentCollection highDocs, IDocumentCollection lowDocs)
         {
             // A new Random per call is seeded from the clock, so two calls made very close
             // together can draw the same weights.

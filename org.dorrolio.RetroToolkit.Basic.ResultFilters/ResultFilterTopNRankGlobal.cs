@@ -42,8 +42,8 @@ namespace org.dorrolio.RetroToolkit.Basic.ResultFilters
         /// Implements resultfilter for Top N Global
         /// </summary>
         /// <param name="highDocs">High Docs</param>
-        /// <param name="LowDocs">Low Docs</param>
-        public void applyResultFilter(IDocumentCollection highDocs, IDocumentCollection LowDocs)
+        /// <param name="lowDocs">Low Docs</param>
+        public void applyResultFilter(IDocumentCollection highDocs, IDocumentCollection lowDocs)
         {
             // Only Default links from the high documents are pooled; the pool is sorted so N
             // applies across all documents together.

@@ -42,8 +42,8 @@ namespace org.dorrolio.RetroToolkit.Basic.ResultFilters
         /// Implements resultfilter for TopNRankHigh
         /// </summary>
         /// <param name="highDocs">High Documents</param>
-        /// <param name="LowDocs">Low Documents</param>
-        public void applyResultFilter(IDocumentCollection highDocs, IDocumentCollection LowDocs)
+        /// <param name="lowDocs">Low Documents</param>
+        public void applyResultFilter(IDocumentCollection highDocs, IDocumentCollection lowDocs)
         {
             foreach (IDocument doc in highDocs)
             {

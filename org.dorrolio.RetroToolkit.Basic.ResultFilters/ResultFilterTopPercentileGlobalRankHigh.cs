@@ -45,8 +45,8 @@ namespace org.dorrolio.RetroToolkit.Basic.ResultFilters
         /// Implements resultfilter for Top percentile.
         /// </summary>
         /// <param name="highDocs">High Documents</param>
-        /// <param name="LowDocs">Low Documents</param>
-        public void applyResultFilter(IDocumentCollection highDocs, IDocumentCollection LowDocs)
+        /// <param name="lowDocs">Low Documents</param>
+        public void applyResultFilter(IDocumentCollection highDocs, IDocumentCollection lowDocs)
         {
             //sort the links based on:
             //if link is candidate so we are using that right here
