@@ -44,8 +44,8 @@ namespace org.dorrolio.RetroToolkit.Basic.ResultFilters
         /// Implements resultfilter for Random N Local
         /// </summary>
         /// <param name="highDocs">High Docs</param>
-        /// <param name="LowDocs">Low Docs</param>
-        public void applyResultFilter(IDocumentCollection highDocs, IDocumentCollection LowDocs)
+        /// <param name="lowDocs">Low Docs</param>
+        public void applyResultFilter(IDocumentCollection highDocs, IDocumentCollection lowDocs)
         {
             // Integer division divides N across high documents, plus one so a small N still gives
             // each document a slot. Example: N of 10 over 4 documents gives 3 each. An empty high
@@ -53,12 +53,10 @@ namespace org.dorrolio.RetroToolkit.Basic.ResultFilters
             int avgTopN = (RandomN / Math.Max(highDocs.Count, 1)) + 1;
             // Count carries across documents to cap the global total at N.
             int count = 0;
-            Document doc;
             // One generator serves every document, so their draws are independent.
             Random rand = new Random();
-            foreach (Document highDoc in highDocs)
+            foreach (Document doc in highDocs)
             {
-                doc = highDoc;
                 if (doc.CandidateLinks.Count > 0)
                 {
                     foreach (CandidateLink cl in doc.CandidateLinks)
@@ -94,7 +92,6 @@ namespace org.dorrolio.RetroToolkit.Basic.ResultFilters
                     }
                 }
             }
-            return;
         }
 
         #endregion

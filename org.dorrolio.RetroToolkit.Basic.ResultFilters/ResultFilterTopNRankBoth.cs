@@ -47,10 +47,8 @@ namespace org.dorrolio.RetroToolkit.Basic.ResultFilters
         /// <param name="lowDocs">Low Documents.</param>
         public void applyResultFilter(IDocumentCollection highDocs, IDocumentCollection lowDocs)
         {
-            Document doc;
-            foreach (IDocument iDoc in highDocs)
+            foreach (Document doc in highDocs)
             {
-                doc = (Document)iDoc;
                 if (doc.CandidateLinks.Count > 0)
                 {
                     // First pass records each link's position in its high document's weight order.
@@ -61,9 +59,8 @@ namespace org.dorrolio.RetroToolkit.Basic.ResultFilters
                     }
                 }
             }
-            foreach (IDocument iDoc in lowDocs)
+            foreach (Document doc in lowDocs)
             {
-                doc = (Document)iDoc;
                 if (doc.CandidateLinks.Count > 0)
                 {
                     doc.CandidateLinks.SortByWeight(true);
@@ -76,9 +73,8 @@ namespace org.dorrolio.RetroToolkit.Basic.ResultFilters
                     }
                 }
             }
-            foreach (IDocument iDoc in highDocs)
+            foreach (Document doc in highDocs)
             {
-                doc = (Document)iDoc;
                 if (doc.CandidateLinks.Count > 0)
                 {
                     // The false argument is assumed to sort by the combined Rank rather than

@@ -45,10 +45,8 @@ namespace org.dorrolio.RetroToolkit.Basic.ResultFilters
         /// <param name="lowDocs">Low Docs</param>
         public void applyResultFilter(IDocumentCollection highDocs, IDocumentCollection lowDocs)
         {
-            Document doc;
-            foreach (Document lowDoc in lowDocs)
+            foreach (Document doc in lowDocs)
             {
-                doc = lowDoc;
                 if (doc.CandidateLinks.Count > 0)
                 {
                     // Sorting in place changes the order of the document's own link list for later
@@ -82,7 +80,6 @@ namespace org.dorrolio.RetroToolkit.Basic.ResultFilters
                     }
                 }
             }
-            return;
         }
 
         #endregion

@@ -48,12 +48,10 @@ namespace org.dorrolio.RetroToolkit.Basic.ResultFilters
         /// <param name="lowDocs">Low Documents</param>
         public void applyResultFilter(IDocumentCollection highDocs, IDocumentCollection lowDocs)
         {
-            Document doc;
             ICandidateLinkCollection links;
             int firstpoint, i;
-            foreach (IDocument iDoc in highDocs)
+            foreach (Document doc in highDocs)
             {
-                doc = (Document)iDoc;
                 // Same cut as the low-level filter, but applied to each high document's list.
                 links = doc.CandidateLinks.FindByStatus(null, true);
                 if (links.Count > 0)

@@ -45,15 +45,13 @@ namespace org.dorrolio.RetroToolkit.Basic.ResultFilters
         /// Implements resultfilter for Top percentile.
         /// </summary>
         /// <param name="highDocs">High Documents</param>
-        /// <param name="LowDocs">Low Documents</param>
-        public void applyResultFilter(IDocumentCollection highDocs, IDocumentCollection LowDocs)
+        /// <param name="lowDocs">Low Documents</param>
+        public void applyResultFilter(IDocumentCollection highDocs, IDocumentCollection lowDocs)
         {
-            Document doc;
             ICandidateLinkCollection links;
             int firstpoint, i;
-            foreach (IDocument iDoc in LowDocs)
+            foreach (Document doc in lowDocs)
             {
-                doc = (Document)iDoc;
                 // The cut is applied within each low document's own list, which is taken to be
                 // ordered by weight.
                 links = doc.CandidateLinks.FindByStatus(null, true);
