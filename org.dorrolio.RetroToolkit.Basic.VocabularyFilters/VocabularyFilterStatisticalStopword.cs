@@ -27,40 +27,40 @@ namespace org.dorrolio.RetroToolkit.Basic.VocabularyFilters {
             allDocs.AddRange(doc.LowLevelRequirements);
             for (int i = 0; i < terms.Length; i++) {
                 Term t = terms[i];
-                List<double> l = new List<double>();
+                List<double> shares = new List<double>();
                 double sum = 0;
                 double sumSq = 0;
-                foreach (Document doc2 in allDocs) {
+                foreach (Document requirement in allDocs) {
                     int docTotalTermFreq = 0;
-                    DocumentTerm mydocTerm = null;
-                    foreach (DocumentTerm docTerm in doc2.Keywords) {
+                    DocumentTerm termInRequirement = null;
+                    foreach (DocumentTerm docTerm in requirement.Keywords) {
                         docTotalTermFreq += docTerm.Frequency;
                         // Matching uses reference identity, so only the exact Term instance from
                         // the vocabulary is counted, not an equal copy.
-                        if ((object)docTerm.Term == (object)t) {
-                            mydocTerm = docTerm;
+                        if (docTerm.Term == t) {
+                            termInRequirement = docTerm;
                         }
                     }
-                    if (mydocTerm != null) {
+                    if (termInRequirement != null) {
                         // This is the term's share of that requirement's total keyword frequency:
                         // 3 out of 30 gives 0.1.
-                        double d = (double)mydocTerm.Frequency / docTotalTermFreq;
+                        double d = (double)termInRequirement.Frequency / docTotalTermFreq;
                         sum += d;
-                        l.Add(d);
+                        shares.Add(d);
                     }
                 }
                 // The mean divides by all requirements, including those without the term, so a
                 // requirement that lacks the term counts as 0.
-                double millMean = sum / allDocs.Count;
-                foreach (double d in l) {
+                double meanShare = sum / allDocs.Count;
+                foreach (double d in shares) {
                     // The deviation is measured against the mean over requirements that contain
                     // the term. This value is only written to the trace.
-                    sumSq += (d - sum / l.Count) * (d - sum / l.Count);
+                    sumSq += (d - sum / shares.Count) * (d - sum / shares.Count);
                 }
                 // The second test uses a fixed threshold of 0.5, independent of Cutoff: 6
                 // documents out of 10 low-level requirements gives 0.6, so the term is removed.
                 double docFraction = (double)t.DocNumber / doc.LowLevelRequirements.Count;
-                if (millMean > _cutoff || docFraction > 0.5) {
+                if (meanShare > _cutoff || docFraction > 0.5) {
                     foreach (Document d in doc.HighLevelRequirements) {
                         d.Keywords.RemoveTerm(t);
                     }
@@ -69,7 +69,7 @@ namespace org.dorrolio.RetroToolkit.Basic.VocabularyFilters {
                     }
                     doc.Vocabulary.Remove(t.Text);
                     terms[i] = null;
-                    System.Diagnostics.Trace.WriteLine(t.Text + ", " + (millMean / sumSq)+",   "+ millMean+",  "+ sumSq+",   "+ docFraction);
+                    System.Diagnostics.Trace.WriteLine(t.Text + ", " + (meanShare / sumSq)+",   "+ meanShare+",  "+ sumSq+",   "+ docFraction);
                 }
             }
         }
