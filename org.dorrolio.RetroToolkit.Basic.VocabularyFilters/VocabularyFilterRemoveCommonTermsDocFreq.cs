@@ -25,16 +25,16 @@ namespace org.dorrolio.RetroToolkit.Basic.VocabularyFilters {
             doc.Vocabulary.Values.CopyTo(terms, 0);
             for (int i = 0; i < terms.Length; i++) {
                 Term t = terms[i];
-                double d = (double)t.DocNumber;
+                double d = t.DocNumber;
                 // This is a double division, so 7 documents out of 10 gives 0.7, which is above
                 // the default of 0.6. The share is taken over low-level requirements only,
                 // although DocNumber is used as is.
                 if (d/doc.LowLevelRequirements.Count>_cutoff) {
-                    foreach (Document doc2 in doc.HighLevelRequirements) {
-                        doc2.Keywords.RemoveTerm(t);
+                    foreach (Document requirement in doc.HighLevelRequirements) {
+                        requirement.Keywords.RemoveTerm(t);
                     }
-                    foreach (Document doc2 in doc.LowLevelRequirements) {
-                        doc2.Keywords.RemoveTerm(t);
+                    foreach (Document requirement in doc.LowLevelRequirements) {
+                        requirement.Keywords.RemoveTerm(t);
                     }
                     doc.Vocabulary.Remove(t.Text);
                     terms[i] = null;

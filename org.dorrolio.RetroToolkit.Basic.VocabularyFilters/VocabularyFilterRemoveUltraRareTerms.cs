@@ -31,11 +31,11 @@ namespace org.dorrolio.RetroToolkit.Basic.VocabularyFilters {
             for (int i = 0; i < terms.Length; i++) {
                 Term t = terms[i];
                 if (t.DocNumber <= minDocCount) {
-                    foreach (Document doc2 in doc.HighLevelRequirements) {
-                        doc2.Keywords.RemoveTerm(t);
+                    foreach (Document requirement in doc.HighLevelRequirements) {
+                        requirement.Keywords.RemoveTerm(t);
                     }
-                    foreach (Document doc2 in doc.LowLevelRequirements) {
-                        doc2.Keywords.RemoveTerm(t);
+                    foreach (Document requirement in doc.LowLevelRequirements) {
+                        requirement.Keywords.RemoveTerm(t);
                     }
                     doc.Vocabulary.Remove(t.Text);
                     terms[i] = null;

@@ -29,7 +29,7 @@ namespace org.dorrolio.RetroToolkit.Basic.VocabularyFilters {
             list.Sort(compareTerms);
             // The count is a share of the vocabulary size, rounded down: with 0.6 and 25 terms, 15
             // are removed. A cutoff of 1 or more removes every term.
-            int numberToRemove = (int)Math.Floor((double)_cutoff * list.Count);
+            int numberToRemove = (int)Math.Floor(_cutoff * list.Count);
             for (int i = 0; i < numberToRemove; i++) {
                 foreach (Document d in doc.HighLevelRequirements) {
                     d.Keywords.RemoveTerm(list[i]);

@@ -38,11 +38,11 @@ namespace org.dorrolio.RetroToolkit.Basic.VocabularyFilters {
                     // With low-level-only trimming, the high-level requirements keep the term, and
                     // so does the vocabulary while one of them holds it.
                     if (!_trimLowLevelOnly)
-                        foreach (Document doc2 in doc.HighLevelRequirements) {
-                            doc2.Keywords.RemoveTerm(t);
+                        foreach (Document requirement in doc.HighLevelRequirements) {
+                            requirement.Keywords.RemoveTerm(t);
                         }
-                    foreach (Document doc2 in doc.LowLevelRequirements) {
-                        doc2.Keywords.RemoveTerm(t);
+                    foreach (Document requirement in doc.LowLevelRequirements) {
+                        requirement.Keywords.RemoveTerm(t);
                     }
                     if (!_trimLowLevelOnly || !doc.HighLevelRequirements.Any(d => d.Keywords.FindByTerm(t) != null))
                         doc.Vocabulary.Remove(t.Text);
