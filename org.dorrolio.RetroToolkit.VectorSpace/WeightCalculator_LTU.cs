@@ -19,7 +19,7 @@ namespace org.dorrolio.RetroToolkit.VectorSpace
         {
             int D = docs.Count;
             // Natural log of the document count; with D of zero the average below divides by zero.
-            double numToteDoc = Math.Log(D);
+            double logDocCount = Math.Log(D);
             double averageNumOfWordsPerDoc = 0;
             foreach (Document doc in docs)
             {
@@ -32,7 +32,7 @@ namespace org.dorrolio.RetroToolkit.VectorSpace
                 {
                     // Example: frequency 1, term in 1 of 10 documents, factor 1 gives
                     // (0+1)*(ln10-0) = 2.30.
-                    docTerm.Weight = ((Math.Log(docTerm.Frequency) + 1) * (numToteDoc - Math.Log(docTerm.Term.DocNumber)) / (0.8 + 0.2 * ((double)vocabulary.Count / averageNumOfWordsPerDoc)));
+                    docTerm.Weight = ((Math.Log(docTerm.Frequency) + 1) * (logDocCount - Math.Log(docTerm.Term.DocNumber)) / (0.8 + 0.2 * (vocabulary.Count / averageNumOfWordsPerDoc)));
                 }
             }
         }

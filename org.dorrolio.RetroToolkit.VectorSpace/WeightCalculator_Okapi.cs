@@ -34,7 +34,7 @@ namespace org.dorrolio.RetroToolkit.VectorSpace
                 {
                     // The log turns negative once a term occurs in more than half the documents,
                     // so such terms get negative weights.
-                    docTerm.Weight = docTerm.Frequency * Math.Log(((double)(N - docTerm.Term.DocNumber) + .5) / ((double)docTerm.Term.DocNumber + .5)) / (((double).5 + (1.5 * ((double)vocabulary.Count/ lavg))) + docTerm.Frequency);
+                    docTerm.Weight = docTerm.Frequency * Math.Log(((N - docTerm.Term.DocNumber) + .5) / (docTerm.Term.DocNumber + .5)) / ((.5 + (1.5 * (vocabulary.Count / lavg))) + docTerm.Frequency);
                 }
             }
         }

@@ -28,7 +28,7 @@ namespace org.dorrolio.RetroToolkit.VectorSpace
         public void calculateTermWeights(ITermCollection vocabulary, IDocumentCollection docs)
         {
             int D = docs.Count;
-            double numToteDoc = Math.Log(D);
+            double logDocCount = Math.Log(D);
             foreach (Document doc in docs)
             {
                 // A document with no keywords leaves maxFreq at 0, but the second loop then never
@@ -42,7 +42,7 @@ namespace org.dorrolio.RetroToolkit.VectorSpace
                 {
                     // Example: frequency 2, max 4, term in 1 of 10 documents gives 0.5 * 2.30 =
                     // 1.15; a term in every document weighs 0.
-                    docTerm.Weight = (double)docTerm.Frequency / (double)maxFreq * (numToteDoc - Math.Log(docTerm.Term.DocNumber));
+                    docTerm.Weight = (double)docTerm.Frequency / maxFreq * (logDocCount - Math.Log(docTerm.Term.DocNumber));
                 }
             }
         }
