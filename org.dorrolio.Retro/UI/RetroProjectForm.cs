@@ -440,6 +440,9 @@ namespace org.dorrolio.Retro.UI
 
 			RetroDocument newDoc = Project;
 			Project = null;
+			// The list keeps its grid position while unbound, and Mono's grid fails to bind again to the
+			// refilled list when that position lies past its end, so it goes back to the first item.
+			reqPaneHigh.Requirements.BindingContext[newDoc.HighLevelRequirements].Position = 0;
 
 			// The items are copied into arrays before Clear, because the loops below still need
 			// them after the collections are emptied.

@@ -255,6 +255,13 @@ namespace org.dorrolio.Retro.Tests
             Assert.Same(decided, hasher.CandidateLinks.FindByLowLevelID("REQ1"));
             Assert.DoesNotContain(form.Project.HighLevelRequirements.SelectMany(d => d.CandidateLinks), l => l == undecided);
 
+            // Switching back, when the level that moves up is the smaller one, restores the levels and the link.
+            Fixtures.Menu(app.MainMenuStrip, "Actions", "Switch Matches").PerformClick();
+            Assert.Equal(new[] { "REQ1", "REQ2" }, Shown(high));
+            Assert.Same(hasher, form.Project.LowLevelRequirements.FindByID("PasswordHasher"));
+            Assert.Same(decided, req1.CandidateLinks.FindByLowLevelID("PasswordHasher"));
+            Assert.Same(hasher, decided.LowLevelDoc);
+
             // A project with no high-level requirement switches too.
             RetroProjectForm empty = Fixtures.NewProject(app, Fixtures.Folder(), Fixtures.Low());
             Fixtures.Menu(app.MainMenuStrip, "Actions", "Switch Matches").PerformClick();
