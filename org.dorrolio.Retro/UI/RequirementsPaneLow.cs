@@ -269,6 +269,13 @@ namespace org.dorrolio.Retro.UI
                 return;
             }
 
+            // The candidate links raise no ListChanged, so after a retrace that dropped some, the
+            // grid's rows or its position for them can count past their end; Refresh brings both
+            // back onto the list.
+            CurrencyManager links = (CurrencyManager)this.Requirements.BindingContext[FilterByHighLevelDocument.CandidateLinks];
+            if (links.Position >= links.Count || this.Requirements.Rows.Count != links.Count)
+                links.Refresh();
+
             // sort the requirements according to the current grid settings (or default)
             System.Windows.Forms.DataGridViewColumn column = this.Requirements.SortedColumn ?? this.colWeight;
             // The sort is read before the data source is replaced, so the same column and

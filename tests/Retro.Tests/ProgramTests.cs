@@ -137,6 +137,25 @@ namespace org.dorrolio.Retro.Tests
                     .First(r => (string)r.Cells["HighLevelID"].Value == "REQ1").Selected = true;
                 Fixtures.Menu(app.MainMenuStrip, "Actions", "Trace Selection").PerformClick();
                 Assert.Equal(0, password.Weight);
+
+                // A retrace that drops the selected last candidate lists the others alone, then and after reselection.
+                RetroProjectForm login = Fixtures.NewProject(app, Fixtures.Folder("R1", "Weekly sales.", "R2", "Lock an account after three failed login attempts."),
+                    Fixtures.Folder("LoginGuard", "Counts failed login attempts and locks the account on the third one.",
+                                    "PasswordReset", "Resets the password of a locked account after the login fails.",
+                                    "WeeklyReport", "Prints the weekly report of each account that failed a login."));
+                DataGridView high = Fixtures.Find<RequirementsPaneHigh>(login).Requirements, low = Fixtures.Find<RequirementsPaneLow>(login).Requirements;
+                DataGridViewCell r1 = high.Rows.Cast<DataGridViewRow>().First(r => (string)r.Cells[0].Value == "R1").Cells[0];
+                DataGridViewCell r2 = high.Rows.Cast<DataGridViewRow>().First(r => (string)r.Cells[0].Value == "R2").Cells[0];
+                high.CurrentCell = r2;
+                low.CurrentCell = low.Rows[2].Cells[0];
+                Assert.Equal("WeeklyReport", low.CurrentCell.Value);
+                foreach (string term in new[] { "account", "fail", "login" })
+                    login.Project.HighLevelRequirements.FindByID("R2").Keywords.FindByTerm(term).Enabled = false;
+                Fixtures.Menu(app.MainMenuStrip, "Actions", "Trace All").PerformClick();
+                Assert.Equal(new object[] { "LoginGuard", "PasswordReset" }, low.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value));
+                high.CurrentCell = r1;
+                high.CurrentCell = r2;
+                Assert.Equal(new object[] { "LoginGuard", "PasswordReset" }, low.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value));
             }
         }
     }
